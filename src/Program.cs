@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace IxreZa
+{
+    static class Program
+    {
+        /// <summary>
+        /// Der Haupteinstiegspunkt für die Anwendung.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            // Must run before the first window is created, otherwise it throws.
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FormIxreZa());
+        }
+    }
+}
