@@ -1,0 +1,23 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests under Mono and Xvfb; the last line is "N passed, N failed".
+set -u
+cd "$(dirname "$0")/.."
+if ! dotnet build IxreZa.slnx -nologo -v q; then
+  echo "0 passed, 1 failed"
+  exit 1
+fi
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+runner="$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
+out=$(mktemp)
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/IxreZa.Tests.dll -noshadow -parallel none | tee "$out"
+summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$out" | tail -n 1)
+rm -f "$out"
+if [ -z "$summary" ]; then
+  echo "0 passed, 1 failed"
+  exit 1
+fi
+number() { echo "$summary" | sed -E "s/.*$1: ([0-9]+).*/\1/"; }
+failed=$(( $(number Failed) + $(number Errors) ))
+passed=$(( $(number Total) - $(number Failed) - $(number Skipped) ))
+echo "$passed passed, $failed failed, $(number Skipped) skipped"
+[ "$failed" -eq 0 ]
