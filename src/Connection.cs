@@ -11,8 +11,9 @@ namespace IxreZa
 {
     /// <summary>
     /// The program's connection to the IxreZa databases: login, database, project, the find
-    /// shown, and the helpers that run SQL on them. The server is the setting DatabaseServer on
-    /// port 5432; the login stored in the setting Login is the default, its password is asked.
+    /// shown, and the helpers that run SQL on them. The server is the setting DatabaseServer
+    /// (port 5432 unless it names one); the login stored in the setting Login is the default, its
+    /// password is asked.
     /// </summary>
     public static class Connection
     {
@@ -147,7 +148,9 @@ namespace IxreZa
         {
             // The catalog is always followed by a semicolon, so callers can swap it by text.
             StringBuilder sb = new StringBuilder();
-            DbConnectionStringBuilder.AppendKeyValuePair(sb, "Data Source", Properties.Settings.Default.DatabaseServer + ",5432");
+            // The server setting may name its own port after a comma; 5432 otherwise.
+            string server = Properties.Settings.Default.DatabaseServer;
+            DbConnectionStringBuilder.AppendKeyValuePair(sb, "Data Source", server.Contains(",") ? server : server + ",5432");
             sb.Append(";");
             DbConnectionStringBuilder.AppendKeyValuePair(sb, "Initial Catalog", Database);
             sb.Append(";");
@@ -435,7 +438,7 @@ namespace IxreZa
         public static string SqlBayernQuadranten()
         {
             List<string> keys = new List<string>();
-            foreach (string line in File.ReadAllLines(Path.Combine(Application.StartupPath, "Wartung", "BayernQuadranten.txt")))
+            foreach (string line in File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(Connection).Assembly.Location), "Wartung", "BayernQuadranten.txt")))
             {
                 string key = line.Trim();
                 if (key.Length == 5 && int.TryParse(key, out int _))

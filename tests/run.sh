@@ -9,9 +9,11 @@ fi
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 out=$(mktemp)
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/IxreZa.Tests.dll -noshadow -parallel none | tee "$out"
+# The program's settings and workbench folder go to a home of the test run's own.
+home=$(mktemp -d)
+HOME="$home" MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/IxreZa.Tests.dll -noshadow -parallel none | tee "$out"
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$out" | tail -n 1)
-rm -f "$out"
+rm -rf "$out" "$home"
 if [ -z "$summary" ]; then
   echo "0 passed, 1 failed"
   exit 1
