@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds, starts the SQL Server stand-in on 127.0.0.1:5432 (unless a server listens there already)
-# and then the program under Mono.
+# and then the program under Mono (under xvfb-run -a where there is no display).
 set -u
 cd "$(dirname "$0")"
 dotnet build IxreZa.slnx -nologo -v q || exit 1
@@ -15,4 +15,5 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/5432) 2>/dev/null; then
     sleep 0.2
   done
 fi
-MONO_IOMAP=all mono src/bin/Debug/net48/IxreZa.exe
+# The program starts in its own folder, where it finds the files that ship with it.
+cd src/bin/Debug/net48 && MONO_IOMAP=all mono IxreZa.exe
