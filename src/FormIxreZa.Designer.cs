@@ -622,7 +622,6 @@ namespace IxreZa
             this.buttonLiteratur.TabIndex = 55;
             this.buttonLiteratur.Text = "Export für Publikation";
             this.buttonLiteratur.UseVisualStyleBackColor = true;
-            this.buttonLiteratur.Visible = false;
             this.buttonLiteratur.Click += new System.EventHandler(this.buttonLiteratur_Click);
             // 
             // buttonExportSuche

@@ -1,16 +1,245 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace IxreZa.Export
 {
     /// <summary>
-    /// "Export für Publikation".
+    /// "Export für Publikation": for a chosen project one row per taxon (last identification)
+    /// and TK25 quadrant with its newest status and the first and last year of its finds, shown
+    /// and saved as a tab-separated file in the workbench's results folder.
     /// </summary>
     public class FormExportPublikation : Form
     {
+        private ComboBox comboBoxProject;
+        private Button buttonStart;
+        private DataGridView dataGridViewResult;
+        private Label labelResult;
+
         public FormExportPublikation()
         {
-            throw new NotImplementedException("The three windows that are missing: Generate SQL, Sippen per quadrant, export for publication");
+            this.InitializeComponent();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            FormExport.FillProjects(this.comboBoxProject);
+        }
+
+        #region Rules
+
+        /// <summary>
+        /// The finds of the project on TK25 (localisation system 3): taxon of the last
+        /// identification, sheet, quadrant (first character of Location2), years of the event,
+        /// the newest status (AnalysisID 2, highest AnalysisNumber) with its date, and the unit.
+        /// </summary>
+        public static string SqlFunde(int ProjectID)
+        {
+            return "SELECT E1_IL.TaxonomicName AS Taxon, A2_EL.Location1 AS TK25, SUBSTRING(A2_EL.Location2, 1, 1) AS Quadrant, " +
+                "A1_E.CollectionYear AS Jahr, A1_E.CollectionEndYear AS Jahr_bis, E2_UA.AnalysisResult AS Status, E2_UA.AnalysisDate AS StatusDatum, E0_U.IdentificationUnitID " +
+                "FROM [CollectionEvent] AS A1_E " +
+                "INNER JOIN [CollectionEventLocalisation] AS A2_EL ON A2_EL.CollectionEventID = A1_E.CollectionEventID AND A2_EL.LocalisationSystemID = '3' " +
+                "INNER JOIN [CollectionSpecimen] AS C0_S ON C0_S.CollectionEventID = A1_E.CollectionEventID " +
+                "INNER JOIN [CollectionProject] AS C1_P ON C1_P.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
+                "INNER JOIN [IdentificationUnit] AS E0_U ON E0_U.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
+                "INNER JOIN [Identification] AS E1_IL ON E1_IL.CollectionSpecimenID = E0_U.CollectionSpecimenID AND E1_IL.IdentificationUnitID = E0_U.IdentificationUnitID " +
+                "AND exists (select * from [dbo].[Identification] L where E1_IL.CollectionSpecimenID = L.CollectionSpecimenID and E1_IL.IdentificationUnitID = L.IdentificationUnitID " +
+                "group by L.CollectionSpecimenID, L.IdentificationUnitID having E1_IL.IdentificationSequence = max(L.IdentificationSequence)) " +
+                "LEFT OUTER JOIN [IdentificationUnitAnalysis] AS E2_UA ON E2_UA.CollectionSpecimenID = E0_U.CollectionSpecimenID AND E2_UA.IdentificationUnitID = E0_U.IdentificationUnitID " +
+                "AND exists (select * from [dbo].[IdentificationUnitAnalysis] L where E2_UA.CollectionSpecimenID = L.CollectionSpecimenID and E2_UA.IdentificationUnitID = L.IdentificationUnitID and E2_UA.AnalysisID = L.AnalysisID " +
+                "group by L.CollectionSpecimenID, L.IdentificationUnitID, L.AnalysisID having E2_UA.AnalysisNumber = max(L.AnalysisNumber)) AND E2_UA.AnalysisID = '2' " +
+                "WHERE C1_P.ProjectID = " + ProjectID.ToString() + " " +
+                "ORDER BY E0_U.IdentificationUnitID";
+        }
+
+        /// <summary>
+        /// The first year of a find: its year, or its end year when it has no year.
+        /// </summary>
+        public static int? FirstYear(DataRow Fund)
+        {
+            return Int(Fund["Jahr"]) ?? Int(Fund["Jahr_bis"]);
+        }
+
+        /// <summary>
+        /// The last year of a find: its end year, or its year when it has no end year.
+        /// </summary>
+        public static int? LastYear(DataRow Fund)
+        {
+            return Int(Fund["Jahr_bis"]) ?? Int(Fund["Jahr"]);
+        }
+
+        /// <summary>
+        /// The earliest first year and the latest last year of the finds; null when none has a
+        /// year.
+        /// </summary>
+        public static void YearRange(IEnumerable<DataRow> Funde, out int? First, out int? Last)
+        {
+            First = null;
+            Last = null;
+            foreach (DataRow r in Funde)
+            {
+                int? first = FirstYear(r);
+                int? last = LastYear(r);
+                if (first != null && (First == null || first < First))
+                {
+                    First = first;
+                }
+                if (last != null && (Last == null || last > Last))
+                {
+                    Last = last;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The newest status among the finds, each with its own newest status (column Status,
+        /// dated StatusDatum): the one set last; with the same or no date the one of the find
+        /// with the later last year, then of the later find (IdentificationUnitID). "" when no
+        /// find has a status.
+        /// </summary>
+        public static string NewestStatus(IEnumerable<DataRow> Funde)
+        {
+            DataRow newest = Funde
+                .Where(r => r["Status"] != DBNull.Value && r["Status"].ToString().Trim().Length > 0)
+                .OrderByDescending(r => StatusDate(r["StatusDatum"]) ?? DateTime.MinValue)
+                .ThenByDescending(r => LastYear(r) ?? int.MinValue)
+                .ThenByDescending(r => Int(r["IdentificationUnitID"]) ?? int.MinValue)
+                .FirstOrDefault();
+            return newest == null ? "" : newest["Status"].ToString().Trim();
+        }
+
+        /// <summary>
+        /// The date of a status as the program writes it (yyyy-MM-dd) or in German or invariant
+        /// notation; null for none.
+        /// </summary>
+        public static DateTime? StatusDate(object Value)
+        {
+            DateTime date;
+            string s = Value == null || Value == DBNull.Value ? "" : Value.ToString().Trim();
+            if (DateTime.TryParseExact(s, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
+                || DateTime.TryParse(s, CultureInfo.GetCultureInfo("de-DE"), DateTimeStyles.None, out date)
+                || DateTime.TryParse(s, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+            {
+                return date;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// One row per taxon and TK25 quadrant (columns Taxon, TK25, Quadrant, Status,
+        /// Erstes_Jahr, Letztes_Jahr), ordered by taxon, TK25 and quadrant; Funde has the columns
+        /// of SqlFunde.
+        /// </summary>
+        public static DataTable PublikationTable(DataTable Funde)
+        {
+            DataTable dt = new DataTable("Publikation");
+            dt.Columns.Add("Taxon", typeof(string));
+            dt.Columns.Add("TK25", typeof(string));
+            dt.Columns.Add("Quadrant", typeof(string));
+            dt.Columns.Add("Status", typeof(string));
+            dt.Columns.Add("Erstes_Jahr", typeof(int));
+            dt.Columns.Add("Letztes_Jahr", typeof(int));
+            foreach (IGrouping<Tuple<string, string, string>, DataRow> g in Funde.Rows.Cast<DataRow>()
+                .GroupBy(r => Tuple.Create(r["Taxon"].ToString().Trim(), r["TK25"].ToString().Trim(), r["Quadrant"].ToString().Trim()))
+                .OrderBy(g => g.Key.Item1, StringComparer.Ordinal)
+                .ThenBy(g => g.Key.Item2, StringComparer.Ordinal)
+                .ThenBy(g => g.Key.Item3, StringComparer.Ordinal))
+            {
+                int? first;
+                int? last;
+                YearRange(g, out first, out last);
+                dt.Rows.Add(g.Key.Item1, g.Key.Item2, g.Key.Item3, NewestStatus(g), (object)first ?? DBNull.Value, (object)last ?? DBNull.Value);
+            }
+            return dt;
+        }
+
+        private static int? Int(object Value)
+        {
+            int i;
+            if (Value != null && Value != DBNull.Value && int.TryParse(Value.ToString(), out i))
+            {
+                return i;
+            }
+            return null;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Reads the finds of the project and builds the table.
+        /// </summary>
+        public DataTable Export(int ProjectID)
+        {
+            DataTable dtFunde = new DataTable();
+            Connection.FillTable(SqlFunde(ProjectID), dtFunde, false);
+            return PublikationTable(dtFunde);
+        }
+
+        private void buttonStart_Click(object sender, EventArgs e)
+        {
+            DataRowView project = this.comboBoxProject.SelectedItem as DataRowView;
+            if (project == null)
+            {
+                MessageBox.Show("Bitte ein Projekt wählen");
+                return;
+            }
+            this.Cursor = Cursors.WaitCursor;
+            try
+            {
+                DataTable dt = this.Export(int.Parse(project["ProjectID"].ToString()));
+                this.dataGridViewResult.DataSource = dt;
+                this.dataGridViewResult.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+                string path = FormExport.SaveInResults(dt, "Publikation_" + project["Project"].ToString());
+                this.labelResult.Text = dt.Rows.Count.ToString() + " Zeilen gespeichert in " + path;
+            }
+            catch (Exception ex)
+            {
+                DiversityWorkbench.ExceptionHandling.WriteToErrorLogFile(ex);
+                this.labelResult.Text = "Export fehlgeschlagen: " + ex.Message;
+            }
+            this.Cursor = Cursors.Default;
+        }
+
+        private void InitializeComponent()
+        {
+            this.comboBoxProject = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill, Name = "comboBoxProject" };
+            this.buttonStart = new Button { Text = "Export starten", AutoSize = true, Name = "buttonStart" };
+            this.buttonStart.Click += new EventHandler(this.buttonStart_Click);
+            this.dataGridViewResult = new DataGridView
+            {
+                Dock = DockStyle.Fill,
+                ReadOnly = true,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                RowHeadersVisible = false,
+                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells,
+                Name = "dataGridViewResult"
+            };
+            this.labelResult = new Label { AutoSize = true, Name = "labelResult" };
+            TableLayoutPanel panel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, RowCount = 3, Padding = new Padding(6) };
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            panel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            panel.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            panel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            panel.Controls.Add(new Label { Text = "Projekt:", AutoSize = true, Anchor = AnchorStyles.Left }, 0, 0);
+            panel.Controls.Add(this.comboBoxProject, 1, 0);
+            panel.Controls.Add(this.buttonStart, 2, 0);
+            panel.Controls.Add(this.dataGridViewResult, 0, 1);
+            panel.SetColumnSpan(this.dataGridViewResult, 3);
+            panel.Controls.Add(this.labelResult, 0, 2);
+            panel.SetColumnSpan(this.labelResult, 3);
+            this.ClientSize = new Size(640, 450);
+            this.Controls.Add(panel);
+            this.Name = "FormExportPublikation";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "Export für Publikation";
         }
     }
 }
