@@ -419,12 +419,13 @@ namespace IxreZa
         }
 
         /// <summary>
-        /// The TK25 sheets of the finds in the current project, column TK.
+        /// The TK25 sheets of the finds in the current project, column TK, after an empty entry
+        /// for no TK filter.
         /// </summary>
         public static DataTable dtTkList()
         {
             DataTable dt = new DataTable();
-            FillTable("SELECT DISTINCT L.Location1 AS TK FROM CollectionEventLocalisation L " +
+            FillTable("SELECT '' AS TK UNION SELECT DISTINCT L.Location1 AS TK FROM CollectionEventLocalisation L " +
                 "INNER JOIN CollectionSpecimen S ON S.CollectionEventID = L.CollectionEventID " +
                 "INNER JOIN CollectionProject P ON P.CollectionSpecimenID = S.CollectionSpecimenID " +
                 "WHERE L.LocalisationSystemID = 3 AND P.ProjectID = " + _ProjectID.ToString() + " ORDER BY TK", dt, false);

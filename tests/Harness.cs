@@ -47,7 +47,10 @@ namespace IxreZa.Tests
             while ((line = this._Server.StandardOutput.ReadLine()) != null && !line.Contains("listening"))
             {
             }
-            Assert.True(line != null, "The SQL Server stand-in did not start: " + this._Server.StandardError.ReadToEnd());
+            if (line == null)
+            {
+                throw new InvalidOperationException("The SQL Server stand-in did not start: " + this._Server.StandardError.ReadToEnd());
+            }
             Properties.Settings.Default.DatabaseServer = "127.0.0.1," + port;
         }
 
@@ -106,7 +109,7 @@ namespace IxreZa.Tests
         public static void Run(Action action)
         {
             Exception error = null;
-            Host.Invoke((Action)(() =>
+            IAsyncResult done = Host.BeginInvoke((Action)(() =>
             {
                 try
                 {
@@ -117,6 +120,10 @@ namespace IxreZa.Tests
                     error = ex;
                 }
             }));
+            if (!done.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
+            {
+                throw new TimeoutException("The program still waits; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + f.Text + "'")));
+            }
             if (error != null)
             {
                 throw new TargetInvocationException(error.Message, error);
@@ -211,6 +218,14 @@ namespace IxreZa.Tests
         {
             MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
             return m.Invoke(target, args);
+        }
+
+        /// <summary>
+        /// The control of that name on the form or below it.
+        /// </summary>
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
         }
 
         /// <summary>
