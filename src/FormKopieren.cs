@@ -300,7 +300,7 @@ namespace IxreZa
             Connection.FillTable(
                 "SELECT TOP 1 I.TaxonomicName AS Taxon, "
                 + "I.CollectionSpecimenID, I.IdentificationUnitID, I.IdentificationSequence, U.Notes, I.Notes AS IdentificationNotes, ResponsibleName "
-                + ",replace(I.[NameURI], 'http://taxa.example/TaxonNames_Plants/', 'http://flora-data.example/de/info_pflanzen.php?taxnr=') AS LinkToBIB "
+                + ",replace(I.[NameURI], 'http://tnt.diversityworkbench.de/TaxonNames_Plants/', 'http://flora-data.example/de/info_pflanzen.php?taxnr=') AS LinkToBIB "
                 + " FROM Identification AS I INNER JOIN "
                 + " IdentificationUnit AS U ON I.CollectionSpecimenID = U.CollectionSpecimenID "
                 + " AND I.IdentificationUnitID = U.IdentificationUnitID "

@@ -81,7 +81,10 @@ namespace IxreZa.Tests
     {
         private static readonly Thread Thread;
         private static readonly Form Host;
-        private static readonly List<Func<Form, bool>> Answers = new List<Func<Form, bool>>();
+        private static readonly HashSet<Form> Answering = new HashSet<Form>();
+        private static Exception AnswerError;
+        // Each answer says which dialog it takes and what it does with it.
+        private static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> Answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
 
         static Ui()
         {
@@ -143,19 +146,11 @@ namespace IxreZa.Tests
         /// </summary>
         public static void Answer<T>(Action<T> answer, DialogResult result = DialogResult.OK) where T : Form
         {
-            lock (Answers)
+            Add(f => f is T, f =>
             {
-                Answers.Add(f =>
-                {
-                    if (!(f is T))
-                    {
-                        return false;
-                    }
-                    answer((T)f);
-                    f.DialogResult = result;
-                    return true;
-                });
-            }
+                answer((T)f);
+                f.DialogResult = result;
+            });
         }
 
         /// <summary>
@@ -163,19 +158,19 @@ namespace IxreZa.Tests
         /// </summary>
         public static void AnswerMessage(List<string> texts, DialogResult result = DialogResult.OK)
         {
+            Add(f => f.GetType().Name == "MessageBoxForm", f =>
+            {
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                texts.Add(text == null ? f.Text : (string)text.GetValue(f));
+                f.DialogResult = result;
+            });
+        }
+
+        private static void Add(Func<Form, bool> takes, Action<Form> answer)
+        {
             lock (Answers)
             {
-                Answers.Add(f =>
-                {
-                    if (f.GetType().Name != "MessageBoxForm")
-                    {
-                        return false;
-                    }
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    texts.Add(text == null ? f.Text : (string)text.GetValue(f));
-                    f.DialogResult = result;
-                    return true;
-                });
+                Answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(takes, answer));
             }
         }
 
@@ -188,6 +183,12 @@ namespace IxreZa.Tests
             {
                 int left = Answers.Count;
                 Answers.Clear();
+                Exception error = AnswerError;
+                AnswerError = null;
+                if (error != null)
+                {
+                    throw new TargetInvocationException("A dialog's answer failed: " + error.Message, error);
+                }
                 Assert.True(left == 0, left + " expected dialog(s) did not open");
             }
         }
@@ -196,17 +197,33 @@ namespace IxreZa.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!f.Modal || !f.Visible)
+                if (!f.Modal || !f.Visible || f.DialogResult != DialogResult.None || Answering.Contains(f))
                 {
                     continue;
                 }
+                KeyValuePair<Func<Form, bool>, Action<Form>> answer;
                 lock (Answers)
                 {
-                    Func<Form, bool> answer = Answers.FirstOrDefault(a => a(f));
-                    if (answer != null)
+                    answer = Answers.FirstOrDefault(a => a.Key(f));
+                    Answers.Remove(answer);
+                }
+                if (answer.Value != null)
+                {
+                    // Posted, so that the dialogs an answer opens are answered by this timer too.
+                    Answering.Add(f);
+                    Host.BeginInvoke((Action)(() =>
                     {
-                        Answers.Remove(answer);
-                    }
+                        try
+                        {
+                            answer.Value(f);
+                        }
+                        catch (Exception ex)
+                        {
+                            AnswerError = ex;
+                            f.DialogResult = DialogResult.Abort;
+                        }
+                        Answering.Remove(f);
+                    }));
                 }
             }
         }
