@@ -7,7 +7,12 @@ if ! dotnet build IxreZa.slnx -nologo -v q; then
   exit 1
 fi
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
-runner="$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
+# The runner starts from a folder beside the tests, so that the program finds the stand-in of
+# DiversityCollection beside the parent of its start folder.
+rm -rf tests/bin/Debug/runner tests/bin/Debug/DiversityCollection
+cp -r "$packages/xunit.runner.console/2.9.3/tools/net472" tests/bin/Debug/runner
+cp -r src/bin/Debug/DiversityCollection tests/bin/Debug/
+runner=tests/bin/Debug/runner/xunit.console.exe
 out=$(mktemp)
 # The program's settings and workbench folder go to a home of the test run's own.
 home=$(mktemp -d)
