@@ -40,6 +40,7 @@ sealed class Server
         c.Open();
         Functions.Register(c);
         Exec(c, "PRAGMA busy_timeout = 30000");
+        SQLitePCL.raw.sqlite3_db_config(c.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 0, out _);   // "x" is a name, never a string
         lock (gate)
         {
             foreach (var db in databases) Attach(c, db);

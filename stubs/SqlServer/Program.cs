@@ -56,6 +56,7 @@ static class Program
     static void Serve(Server server, TcpClient client)
     {
         using var _ = client;
+        client.NoDelay = true;
         Session session = null;
         try
         {

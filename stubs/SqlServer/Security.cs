@@ -25,6 +25,7 @@ sealed partial class Session
     bool CanWrite(string d) => procDepth > 0 || InRole(d, "db_owner", "db_datawriter");
     bool CanDdl(string d) => procDepth > 0 || InRole(d, "db_owner", "db_ddladmin");
     bool CanSecure(string d) => InRole(d, "db_owner", "db_securityadmin", "db_accessadmin");
+    void Secure(bool ok = false) { if (!ok && !CanSecure(Database)) throw new SqlError(15247, "User does not have permission to perform this action."); }
 
     public object Global(string name) => name.ToUpperInvariant() switch
     {
@@ -59,7 +60,7 @@ sealed partial class Session
         {
             case CreateLoginStatement c:
                 {
-                    Need(CanSecure(Database), "CREATE LOGIN", Database);
+                    Secure();
                     var src = c.Source as PasswordCreateLoginSource ?? throw Sql.Unsupported(c);
                     if (Scalar(null, "SELECT 1 FROM master.__logins WHERE name = @p0", c.Name.Value) != null)
                         throw new SqlError(15025, $"The server principal '{c.Name.Value}' already exists.");
@@ -74,23 +75,23 @@ sealed partial class Session
                     {
                         bool own = a.Name.Value.Equals(Login, StringComparison.OrdinalIgnoreCase) && p.OldPassword != null &&
                             Scalar(null, "SELECT password FROM master.__logins WHERE name = @p0", Login) as string == Server.Hash(p.OldPassword.Value);
-                        Need(own || CanSecure(Database), "ALTER LOGIN", Database);
+                        Secure(own);
                         Exec("UPDATE master.__logins SET password = @p1 WHERE name = @p0", a.Name.Value, Server.Hash(p.Password.Value));
                     }
                     else if (o is IdentifierPrincipalOption { OptionKind: PrincipalOptionKind.DefaultDatabase } i)
                     {
-                        Need(CanSecure(Database), "ALTER LOGIN", Database);
+                        Secure();
                         Exec("UPDATE master.__logins SET default_db = @p1 WHERE name = @p0", a.Name.Value, Srv.Find(i.Identifier.Value) ?? "master");
                     }
                 }
                 return true;
             case DropLoginStatement d:
-                Need(CanSecure(Database), "DROP LOGIN", Database);
+                Secure();
                 Exec("DELETE FROM master.__logins WHERE name = @p0 AND sysadmin = 0", d.Name.Value);
                 return true;
             case CreateUserStatement c:
                 {
-                    Need(CanSecure(Database), "CREATE USER", Database);
+                    Secure();
                     string login = c.UserLoginOption?.UserLoginOptionType == UserLoginOptionType.WithoutLogin ? null : c.UserLoginOption?.Identifier?.Value ?? c.Name.Value;
                     if (login != null && Scalar(null, "SELECT 1 FROM master.__logins WHERE name = @p0", login) == null)
                         throw new SqlError(15007, $"'{login}' is not a valid login or you do not have permission.");
@@ -98,12 +99,12 @@ sealed partial class Session
                     return true;
                 }
             case CreateRoleStatement c:
-                Need(CanSecure(Database), "CREATE ROLE", Database);
+                Secure();
                 AddPrincipal(c.Name.Value, "R", null);
                 return true;
             case DropUserStatement d:
                 {
-                    Need(CanSecure(Database), "DROP USER", Database);
+                    Secure();
                     var id = Principal(Database, d.Name.Value);
                     if (id == null) { if (d.IsIfExists) return true; throw new SqlError(15151, $"Cannot drop the user '{d.Name.Value}', because it does not exist or you do not have permission."); }
                     if ((long)id < 5) throw new SqlError(15150, $"Cannot drop the user '{d.Name.Value}'.");

@@ -17,6 +17,7 @@ sealed class Scope
     public object Identity, Return;
     public SqlError Error;
     public string Proc;
+    public ICollection<string> Updated;   // a trigger's UPDATE(column) is true for these (all if null)
 
     public Var Get(string name) => Vars.TryGetValue(name, out var v) ? v : throw new SqlError(137, $"Must declare the scalar variable \"{name}\".", 15);
     public string TableVar(string name) => Tables.TryGetValue(name, out var t) ? t : throw new SqlError(1087, $"Must declare the table variable \"{name}\".", 15);
@@ -39,6 +40,7 @@ sealed partial class Session(Server srv) : IDisposable
     TokenWriter w = new();
     bool rpc, noCount;
     int procDepth, tran;
+    readonly HashSet<string> firing = new(StringComparer.OrdinalIgnoreCase);   // running triggers
     long rowCount, lastError;
     object identity;
 
@@ -339,9 +341,15 @@ sealed partial class Session(Server srv) : IDisposable
                     Exec("DELETE FROM " + target);
                     break;
                 }
-            case ProcedureStatementBody p: DefineProcedure(p); break;
-            case DropProcedureStatement dp:
-                foreach (var n in dp.Objects)
+            case ProcedureStatementBody p: DefineProcedure(p.ProcedureReference.Name, p, p is CreateProcedureStatement, p is AlterProcedureStatement); break;
+            case TriggerStatementBody tr:
+                if (tr.TriggerType == TriggerType.InsteadOf || tr.TriggerActions.Any(a => a.TriggerActionType is not (TriggerActionType.Insert or TriggerActionType.Update)))
+                    throw Sql.Unsupported(tr);
+                if (ObjectId(Sql.Text(tr.TriggerObject.Name)) == null) throw new SqlError(8197, $"The object '{Sql.Text(tr.TriggerObject.Name)}' does not exist or is invalid for this operation.");
+                DefineProcedure(tr.Name, tr, tr is CreateTriggerStatement, tr is AlterTriggerStatement);
+                break;
+            case DropProcedureStatement or DropTriggerStatement:
+                foreach (var n in ((DropObjectsStatement)st).Objects)
                 {
                     var d = Srv.Find(n.DatabaseIdentifier?.Value ?? Database);
                     Need(CanDdl(d), "DROP PROCEDURE", d);
@@ -504,10 +512,7 @@ sealed partial class Session(Server srv) : IDisposable
             _ => throw Sql.Unsupported(spec.InsertSource),
         };
         var text = $"INSERT INTO {target}" + (source == "DEFAULT VALUES" ? " " : " (" + string.Join(", ", cols) + ") ") + source;
-        int n;
-        using (var cmd = Command(t, text)) n = cmd.ExecuteNonQuery();
-        if (n > 0 && identity) this.identity = Scope.Identity = Scalar(null, "SELECT last_insert_rowid()");
-        Count(n, 0xC3);
+        Count(Write(t, text, d, name, target, null, n => { if (n > 0 && identity) this.identity = Scope.Identity = Scalar(null, "SELECT last_insert_rowid()"); }), 0xC3);
     }
 
     static TableReference FindRef(IEnumerable<TableReference> refs, string name)
@@ -542,10 +547,10 @@ sealed partial class Session(Server srv) : IDisposable
         var names = sets.Select(a => Sql.Q(a.Column.MultiPartIdentifier.Identifiers[^1].Value)).ToList();
         var from = u.FromClause?.TableReferences;
         var own = from == null ? null : FindRef(from, u.Target is NamedTableReference n0 && n0.SchemaObject.Count == 1 ? n0.SchemaObject.BaseIdentifier.Value : "\0");
-        string text;
+        string text, real, table, d;
         if (own == null)
         {
-            var (_, _, _, d) = Target(t, u.Target);
+            (real, _, table, d) = Target(t, u.Target);
             if (d != null) Need(CanWrite(d), "UPDATE", d);
             text = "UPDATE " + t.From(u.Target) + " SET " + string.Join(", ", sets.Select((a, i) => names[i] + " = " + Value(a))) +
                 (from == null ? "" : " FROM " + string.Join(", ", from.Select(t.From))) +
@@ -553,7 +558,7 @@ sealed partial class Session(Server srv) : IDisposable
         }
         else
         {
-            var (real, _, _, d) = Target(t, own);
+            (real, _, table, d) = Target(t, own);
             if (d != null) Need(CanWrite(d), "UPDATE", d);
             var alias = Sql.Q(own is NamedTableReference n ? n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value : ((VariableTableReference)own).Alias?.Value ?? ((VariableTableReference)own).Variable.Name);
             string Rows() => string.Join(", ", from.Select(t.From)) + " WHERE (" + (u.WhereClause?.SearchCondition == null ? "1" : t.Bool(u.WhereClause.SearchCondition)) + ")";
@@ -561,8 +566,40 @@ sealed partial class Session(Server srv) : IDisposable
             text = $"UPDATE {real} AS __t SET " + (names.Count == 1 ? names[0] : "(" + string.Join(", ", names) + ")") +
                 $" = (SELECT {values} FROM {Rows()} AND {alias}.rowid = __t.rowid LIMIT 1) WHERE __t.rowid IN (SELECT {alias}.rowid FROM {Rows()})";
         }
-        using var cmd = Command(t, text);
-        Count(cmd.ExecuteNonQuery(), 0xC5);
+        Count(Write(t, text, d, table, real, sets.Select(a => a.Column.MultiPartIdentifier.Identifiers[^1].Value).ToHashSet(StringComparer.OrdinalIgnoreCase)), 0xC5);
+    }
+
+    /// <summary>INSERT (updated null) or UPDATE, done (SCOPE_IDENTITY), then the table's triggers with the rows in "inserted".</summary>
+    long Write(Sql t, string text, string d, string table, string real, ICollection<string> updated, Action<long> done = null)
+    {
+        var action = updated == null ? TriggerActionType.Insert : TriggerActionType.Update;
+        var ids = new List<long>();
+        Exec("SAVEPOINT w");
+        try
+        {
+            using (var cmd = Command(t, text + " RETURNING rowid"))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read()) ids.Add(r.GetInt64(0));
+            done?.Invoke(ids.Count);
+            foreach (var x in d == null ? [] : Column($"SELECT definition FROM {Sql.Q(d)}.__procs WHERE definition LIKE '%TRIGGER%'"))
+                if (Parse((string)x).Batches[0].Statements[0] is TriggerStatementBody tr && tr.TriggerActions.Any(a => a.TriggerActionType == action) &&
+                    tr.TriggerObject.Name.BaseIdentifier.Value.Equals(table, StringComparison.OrdinalIgnoreCase) && firing.Add(d + "." + tr.Name.BaseIdentifier.Value))
+                    try
+                    {
+                        var scope = new Scope { Proc = tr.Name.BaseIdentifier.Value, Updated = updated };
+                        Exec($"CREATE TEMP TABLE {Sql.Q(scope.NewTableVar("inserted"))} AS SELECT * FROM {real} WHERE rowid IN ({string.Join(", ", ids)})");
+                        rowCount = ids.Count;
+                        RunAs(d, tr.StatementList.Statements, scope);
+                    }
+                    finally { firing.Remove(d + "." + tr.Name.BaseIdentifier.Value); }
+            Exec("RELEASE w");
+            return ids.Count;
+        }
+        catch (Exception)
+        {
+            try { Exec("ROLLBACK TO w"); Exec("RELEASE w"); } catch (SqliteException) { }
+            throw;
+        }
     }
 
     void Delete(DeleteSpecification del)
@@ -626,16 +663,16 @@ sealed partial class Session(Server srv) : IDisposable
 
     // ---- procedures ----
 
-    void DefineProcedure(ProcedureStatementBody p)
+    /// <summary>CREATE/ALTER PROCEDURE/TRIGGER: the text goes to __procs.</summary>
+    void DefineProcedure(SchemaObjectName n, TSqlStatement p, bool create, bool alter)
     {
-        var n = p.ProcedureReference.Name;
         var d = Srv.Find(n.DatabaseIdentifier?.Value ?? Database) ?? throw new SqlError(911, $"Database '{n.DatabaseIdentifier.Value}' does not exist.");
         Need(CanDdl(d), "CREATE PROCEDURE", d);
         var text = string.Concat(p.ScriptTokenStream.Skip(p.FirstTokenIndex).Take(p.LastTokenIndex - p.FirstTokenIndex + 1).Select(x => x.Text));
         var name = n.BaseIdentifier.Value;
         bool exists = Scalar(null, $"SELECT 1 FROM {Sql.Q(d)}.__procs WHERE name = @p0", name) != null;
-        if (p is CreateProcedureStatement && exists) throw new SqlError(2714, $"There is already an object named '{name}' in the database.");
-        if (p is AlterProcedureStatement && !exists) throw new SqlError(208, $"Invalid object name '{name}'.");
+        if (create && exists) throw new SqlError(2714, $"There is already an object named '{name}' in the database.");
+        if (alter && !exists) throw new SqlError(208, $"Invalid object name '{name}'.");
         Exec($"INSERT OR REPLACE INTO {Sql.Q(d)}.__procs(name, definition) VALUES (@p0, @p1)", name, text);
     }
 
@@ -697,7 +734,7 @@ sealed partial class Session(Server srv) : IDisposable
         if (UserIn(d) == null) throw new SqlError(916, $"The server principal \"{Login}\" is not able to access the database \"{d}\" under the current security context.", 14);
         var text = Scalar(null, $"SELECT definition FROM {Sql.Q(d)}.__procs WHERE name = @p0", name) as string
             ?? throw new SqlError(2812, $"Could not find stored procedure '{name}'.");
-        var body = (ProcedureStatementBody)Parse(text).Batches[0].Statements[0];
+        var body = Parse(text).Batches[0].Statements[0] as ProcedureStatementBody ?? throw new SqlError(2812, $"Could not find stored procedure '{name}'.");
         var ps = new Scope { Proc = name };
         int pos = 0;
         foreach (var p in body.Parameters)
@@ -708,17 +745,23 @@ sealed partial class Session(Server srv) : IDisposable
             if (a == null && p.Value == null) throw new SqlError(201, $"Procedure or function '{name}' expects parameter '{p.VariableName.Value}', which was not supplied.");
             ps.Vars[p.VariableName.Value] = new Var { Type = type, Value = Types.Convert(a != null ? a.Value : Eval(p.Value), type, 0, 1) };
         }
-        string savedDb = Database, savedUser = User;
         var caller = Scope;
+        RunAs(d, body.StatementList.Statements, ps);
+        foreach (var a in args.Where(x => x.OutVar != null && x.Name != null && ps.Vars.ContainsKey(x.Name)))
+            caller.Get(a.OutVar).Value = ps.Vars[a.Name].Value;
+        return ps.Return ?? 0L;
+    }
+
+    /// <summary>Runs the statements of a procedure or trigger in its database; writes are allowed there (ownership chaining).</summary>
+    void RunAs(string d, IList<TSqlStatement> statements, Scope scope)
+    {
+        string savedDb = Database, savedUser = User;
         bool savedNoCount = noCount;
         Database = d;
         User = UserIn(d);
         procDepth++;
-        try { RunStatements(body.StatementList.Statements, ps); }
+        try { RunStatements(statements, scope); }
         finally { Database = savedDb; User = savedUser; noCount = savedNoCount; procDepth--; }
-        foreach (var a in args.Where(x => x.OutVar != null && x.Name != null && ps.Vars.ContainsKey(x.Name)))
-            caller.Get(a.OutVar).Value = ps.Vars[a.Name].Value;
-        return ps.Return ?? 0L;
     }
 
     // ---- SQLite access ----
@@ -774,7 +817,7 @@ sealed partial class Session(Server srv) : IDisposable
         var m = Regex.Match(e.Message, @"^SQLite Error \d+: '(.*)'\.?$", RegexOptions.Singleline) is { Success: true } x ? x.Groups[1].Value : e.Message;
         string Last(string s) => s[(s.LastIndexOf('.') + 1)..].Trim('"');
         if (m.StartsWith("no such table: ")) return new SqlError(208, $"Invalid object name '{Last(m[15..])}'.");
-        if (m.StartsWith("no such column: ")) return new SqlError(207, $"Invalid column name '{Last(m[16..])}'.");
+        if (m.StartsWith("no such column: ")) return new SqlError(207, $"Invalid column name '{Last(m[16..].Split(" - ")[0])}'.");
         if (m.StartsWith("UNIQUE constraint failed: "))
         {
             var table = m[26..].Split('.')[0];

@@ -38,6 +38,7 @@ sealed class Sql(Session s)
         string name = n.BaseIdentifier.Value;
         db = null;
         if (name.StartsWith('#')) return "temp." + Q(name);
+        if (n.Count == 1 && s.Scope.Tables.TryGetValue(name, out var pseudo)) return "temp." + Q(pseudo);   // a trigger's "inserted"
         string schema = n.SchemaIdentifier?.Value?.ToLowerInvariant();
         db = s.Srv.Find(n.DatabaseIdentifier?.Value ?? s.Database)
             ?? throw new SqlError(208, $"Invalid object name '{Text(n)}'.");
@@ -208,6 +209,7 @@ sealed class Sql(Session s)
         LikePredicate l => Expr(l.FirstExpression) + (l.NotDefined ? " NOT LIKE " : " LIKE ") + Expr(l.SecondExpression) +
             (l.EscapeExpression != null ? " ESCAPE " + Expr(l.EscapeExpression) : ""),
         ExistsPredicate e => "EXISTS (" + Query(e.Subquery.QueryExpression) + ")",
+        UpdateCall u => s.Scope.Updated == null || s.Scope.Updated.Contains(u.Identifier.Value) ? "1" : "0",
         BooleanTernaryExpression t => Expr(t.FirstExpression) + (t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ") +
             Expr(t.SecondExpression) + " AND " + Expr(t.ThirdExpression),
         _ => throw Unsupported(b),

@@ -28,7 +28,7 @@ GO
 DECLARE @schema nvarchar(max) = N'
 CREATE TABLE ProjectProxy (ProjectID int NOT NULL PRIMARY KEY, Project nvarchar(255) NOT NULL);
 CREATE TABLE ProjectUser (LoginName nvarchar(255) NOT NULL, ProjectID int NOT NULL, ReadOnly bit NOT NULL, PRIMARY KEY (LoginName, ProjectID));
-CREATE TABLE UserProxy (LoginName nvarchar(255) NOT NULL PRIMARY KEY, CombinedNameCache nvarchar(255) NOT NULL);
+CREATE TABLE UserProxy (LoginName nvarchar(255) NOT NULL PRIMARY KEY, CombinedNameCache nvarchar(255) NOT NULL, StartProjectID int NULL);
 CREATE TABLE CollectionExternalDatasource (ExternalDatasourceID int IDENTITY(1,1) NOT NULL PRIMARY KEY, ExternalDatasourceName nvarchar(255));
 CREATE TABLE Collection (CollectionID int IDENTITY(1,1) NOT NULL PRIMARY KEY, CollectionName nvarchar(255) NOT NULL);
 CREATE TABLE CollectionEvent (CollectionEventID int IDENTITY(1,1) NOT NULL PRIMARY KEY, CollectorsEventNumber nvarchar(50),
@@ -91,6 +91,18 @@ ALTER ROLE db_owner ADD MEMBER IxAdmin; ALTER ROLE Administrator ADD MEMBER IxAd
 ALTER ROLE Editor ADD MEMBER IxEditor; ALTER ROLE Exporter ADD MEMBER IxExporter; ALTER ROLE db_datareader ADD MEMBER IxReader;';
 EXEC (N'USE DiversityCollection_IxreZa; ' + @schema);
 EXEC (N'USE DiversityCollection_IxreZaTest; ' + @schema);
+/* As in the real database: LastIdentificationCache is the name of the unit's last identification. */
+DECLARE @trigger nvarchar(max) = N'CREATE TRIGGER trgLastIdentificationCache ON Identification AFTER INSERT, UPDATE AS
+BEGIN
+  SET NOCOUNT ON;
+  IF UPDATE(TaxonomicName) OR UPDATE(IdentificationSequence)
+    UPDATE U SET LastIdentificationCache = (SELECT TOP 1 I.TaxonomicName FROM Identification I
+      WHERE I.CollectionSpecimenID = U.CollectionSpecimenID AND I.IdentificationUnitID = U.IdentificationUnitID ORDER BY I.IdentificationSequence DESC)
+    FROM IdentificationUnit U
+    WHERE EXISTS (SELECT * FROM inserted N WHERE N.CollectionSpecimenID = U.CollectionSpecimenID AND N.IdentificationUnitID = U.IdentificationUnitID);
+END';
+EXEC (N'USE DiversityCollection_IxreZa; EXEC (N''' + @trigger + N''')');
+EXEC (N'USE DiversityCollection_IxreZaTest; EXEC (N''' + @trigger + N''')');
 GO
 
 /* The other databases: every login reads them; IxAdmin owns the GUC cache. */
@@ -121,17 +133,18 @@ INSERT INTO TaxonName (NameID, TaxonNameCache, TaxonomicRank, BasedOnNameID, Ign
   (112, N'Carex flava var. alpina Kneuck.', 'var.', NULL, 0), (113, N'Carex lepidocarpa Tausch', 'sp.', NULL, NULL),
   (114, N'Carex viridula Michx.', 'sp.', NULL, 0), (115, N'Carex oederi Retz.', 'sp.', NULL, 0), (116, N'Carex x fulva Gooden.', 'sp.', NULL, 0),
   (119, N'Carex flava auct. non L.', 'sp.', NULL, 1), (120, N'Orchis militaris L.', 'sp.', NULL, 0), (121, N'Orchis galeata Poir.', 'sp.', NULL, 0),
+  (122, N'Orchis purpurea Huds.', 'sp.', NULL, 0), (123, N'Orchis fusca Jacq.', 'sp.', NULL, 0),
   (130, N'Adonis vernalis L.', 'sp.', NULL, 0), (131, N'Adonis aestivalis L.', 'sp.', NULL, 0), (140, N'Ranunculaceae', 'fam.', NULL, 0);
 INSERT INTO TaxonHierarchy (NameID, ProjectID, NameParentID, IgnoreButKeepForReference) VALUES
   (100, 1128, 140, 0), (101, 1128, 100, 0), (102, 1128, 101, 0), (103, 1128, 101, 0), (111, 1128, 110, 0), (112, 1128, 111, 0),
   (113, 1128, 110, 0), (114, 1128, 110, 0), (116, 1128, 110, 0), (130, 1128, 140, 0), (131, 1128, 140, 0), (119, 1128, 110, 1);
 INSERT INTO TaxonSynonymy (NameID, ProjectID, SynNameID, IgnoreButKeepForReference) VALUES
-  (104, 1128, 101, 0), (115, 1128, 114, 0), (121, 1128, 120, 0), (119, 1128, 111, 0);
+  (104, 1128, 101, 0), (115, 1128, 114, 0), (121, 1128, 120, 0), (119, 1128, 111, 0), (123, 1128, 122, 0);
 INSERT INTO TaxonAcceptedName (NameID, ProjectID, IgnoreButKeepForReference)
   SELECT NameID, 1128, 0 FROM TaxonName WHERE NameID NOT IN (SELECT NameID FROM TaxonSynonymy) AND IgnoreButKeepForReference = 0;
 INSERT INTO TaxonNameListAnalysis (NameID, ProjectID, AnalysisID, AnalysisValue) VALUES
   (101, 1129, 2, '3'), (103, 1129, 2, '2'), (111, 1129, 2, '*'), (113, 1129, 2, 'H'), (114, 1129, 2, 'V'), (115, 1129, 2, 'x'),
-  (120, 1129, 2, '2'), (130, 1129, 2, '1'), (131, 1129, 2, '0'), (102, 1129, 1, 'lang');
+  (120, 1129, 2, '2'), (130, 1129, 2, '1'), (131, 1129, 2, '0'), (102, 1129, 1, 'lang'), (123, 1129, 2, '3');
 GO
 
 /* References that "Literatur" and the specimen reference open. */
@@ -194,8 +207,8 @@ INSERT INTO ProjectProxy (ProjectID, Project) VALUES (1, N'IxreZa Bayern'), (2, 
 INSERT INTO ProjectUser (LoginName, ProjectID, ReadOnly) VALUES
   ('IxAdmin', 1, 0), ('IxAdmin', 2, 0), ('IxAdmin', 3, 0), ('IxEditor', 1, 0), ('IxEditor', 2, 0),
   ('IxExporter', 1, 0), ('IxExporter', 3, 0), ('IxReader', 1, 1), ('IxReader', 2, 1);
-INSERT INTO UserProxy (LoginName, CombinedNameCache) VALUES ('IxAdmin', N'Anna Admin'), ('IxEditor', N'Emil Editor'),
-  ('IxExporter', N'Erna Export'), ('IxReader', N'Rudi Reader'), ('dbo', N'Systemverwalter');
+INSERT INTO UserProxy (LoginName, CombinedNameCache, StartProjectID) VALUES ('IxAdmin', N'Anna Admin', 1), ('IxEditor', N'Emil Editor', 2),
+  ('IxExporter', N'Erna Export', 3), ('IxReader', N'Rudi Reader', NULL), ('dbo', N'Systemverwalter', NULL);
 INSERT INTO CollectionExternalDatasource (ExternalDatasourceName) VALUES (N'Artenschutzkartierung Bayern'), (N'Floristische Kartierung Bayern');
 INSERT INTO Collection (CollectionName) VALUES (N'Herbarium M (München)'), (N'Herbarium REG (Regensburg)');
 INSERT INTO AnalysisResult (AnalysisID, AnalysisResult, Description, DisplayText) VALUES
@@ -217,7 +230,8 @@ INSERT INTO CollectionEvent (CollectorsEventNumber, CollectionDate, CollectionDa
   ('F-2016-11', NULL, 20, 6, 2016, 25, 6, 2016, N'Orchideenwiese bei Kelheim', N'Halbtrockenrasen', 'Germany'),
   ('F-2022-02', '2022-05-01', 1, 5, 2022, NULL, NULL, NULL, N'Waldrand am Hahnenkamm', N'Saum', 'Germany'),
   ('H-1901-01', NULL, NULL, NULL, 1901, NULL, NULL, NULL, N'Bei Kassel', NULL, 'Germany'),
-  ('F-2023-05', '2023-07-14', 14, 7, 2023, NULL, NULL, NULL, N'Mager Weide bei Garmisch', N'Flachmoor', 'Germany');
+  ('F-2023-05', '2023-07-14', 14, 7, 2023, NULL, NULL, NULL, N'Mager Weide bei Garmisch', N'Flachmoor', 'Germany'),
+  ('R-2022-04', '2022-05-20', 20, 5, 2022, NULL, NULL, NULL, N'Keilberg bei Regensburg', N'Kalkbuchenwald', 'Germany');
 INSERT INTO CollectionEventLocalisation (CollectionEventID, LocalisationSystemID, Location1, Location2, LocationAccuracy, AverageLatitudeCache, AverageLongitudeCache) VALUES
   (1, 3, '6929', '1', '1', NULL, NULL), (1, 8, '10.6512', '49.0213', '50 m', 49.02125, 10.65118), (1, 19, N'Heidenheim', NULL, NULL, NULL, NULL),
   (2, 3, '6931', '2', '1', NULL, NULL), (2, 8, '10.9912', '49.0301', '100 m', 49.03012, 10.99121),
@@ -226,39 +240,44 @@ INSERT INTO CollectionEventLocalisation (CollectionEventID, LocalisationSystemID
   (5, 3, '7037', '1', '1', NULL, NULL),
   (6, 3, '6929', '1', '1', NULL, NULL), (6, 8, '10.6601', '49.0199', '20 m', 49.01986, 10.66012),
   (7, 3, '4622', '3', '1', NULL, NULL), (7, 19, N'Kassel', NULL, NULL, NULL, NULL),
-  (8, 3, '8432', '', '2', NULL, NULL);
+  (8, 3, '8432', '', '2', NULL, NULL), (9, 3, '6938', '4', '1', NULL, NULL);
 INSERT INTO CollectionSpecimen (CollectionEventID, CollectionID, ExternalDatasourceID, DataWithholdingReason, ReferenceTitle, LabelTitle) VALUES
   (1, NULL, 2, NULL, NULL, NULL), (2, NULL, 2, NULL, NULL, NULL), (3, 1, 1, NULL, N'Flora von Bayern', N'Pulsatilla'),
   (4, NULL, 2, NULL, NULL, NULL), (5, NULL, 1, N'Withheld: Fundort geschützt', NULL, NULL), (6, NULL, 2, '', NULL, NULL),
-  (7, 2, NULL, NULL, NULL, N'Adonis'), (8, NULL, 2, NULL, NULL, NULL);
-INSERT INTO CollectionProject (CollectionSpecimenID, ProjectID) VALUES (1, 1), (2, 1), (3, 1), (3, 3), (4, 1), (4, 2), (5, 1), (6, 1), (7, 3), (8, 2);
+  (7, 2, NULL, NULL, NULL, N'Adonis'), (8, NULL, 2, NULL, NULL, NULL), (9, NULL, 2, NULL, NULL, NULL);
+INSERT INTO CollectionProject (CollectionSpecimenID, ProjectID) VALUES (1, 1), (2, 1), (3, 1), (3, 3), (4, 1), (4, 2), (5, 1), (6, 1), (7, 3), (8, 2), (9, 3);
 INSERT INTO CollectionAgent (CollectionSpecimenID, CollectorsName, CollectorsAgentURI, CollectorsSequence) VALUES
   (1, N'Huber, Maria', 'http://bfl.diversityworkbench.de/Agents_IxreZa/1', 1), (1, N'Meier, Josef', NULL, 2),
   (2, N'Huber, Maria', 'http://bfl.diversityworkbench.de/Agents_IxreZa/1', 1),
   (3, N'Schmidt, Karl', NULL, 2), (3, N'Bauer, Anna', NULL, 1), (3, N'Vollmann, F.', NULL, 3), (3, N'Zeller, Otto', NULL, 4),
-  (4, N'Meier, Josef', NULL, 1), (5, N'Huber, Maria', NULL, 1), (6, N'Meier, Josef', NULL, 1), (7, N'Vollmann, F.', NULL, 1), (8, N'Bauer, Anna', NULL, 1);
-INSERT INTO IdentificationUnit (CollectionSpecimenID, LastIdentificationCache, FamilyCache, TaxonomicGroup, OnlyObserved, Notes, DataWithholdingReason) VALUES
-  (1, N'Pulsatilla vulgaris Mill.', N'Ranunculaceae', 'plant', 1, N'ca. 40 blühende Pflanzen', NULL),
-  (2, N'Pulsatilla vulgaris subsp. grandis (Wender.) Zämelis', N'Ranunculaceae', 'plant', 1, NULL, NULL),
-  (3, N'Anemone pulsatilla L.', N'Ranunculaceae', 'plant', 0, N'Herbarbeleg', NULL),
-  (4, N'Carex viridula Michx.', N'Cyperaceae', 'plant', 1, NULL, NULL),
-  (5, N'Orchis militaris L.', N'Orchidaceae', 'plant', 1, NULL, N'Withheld: Orchidee'),
-  (6, N'Pulsatilla vulgaris Mill.', N'Ranunculaceae', 'plant', 1, NULL, NULL),
-  (7, N'Adonis vernalis L.', N'Ranunculaceae', 'plant', 0, NULL, NULL),
-  (8, N'Carex oederi Retz.', N'Cyperaceae', 'plant', 1, NULL, NULL),
-  (4, N'Carex flava L.', N'Cyperaceae', 'plant', 1, N'zweite Art am Fundort', NULL);
+  (4, N'Meier, Josef', NULL, 1), (5, N'Huber, Maria', NULL, 1), (6, N'Meier, Josef', NULL, 1), (7, N'Vollmann, F.', NULL, 1), (8, N'Bauer, Anna', NULL, 1),
+  (9, N'Zeller, Otto', NULL, 1);
+INSERT INTO IdentificationUnit (CollectionSpecimenID, FamilyCache, TaxonomicGroup, OnlyObserved, Notes, DataWithholdingReason) VALUES
+  (1, N'Ranunculaceae', 'plant', 1, N'ca. 40 blühende Pflanzen', NULL), (2, N'Ranunculaceae', 'plant', 1, NULL, NULL),
+  (3, N'Ranunculaceae', 'plant', 0, N'Herbarbeleg', NULL), (4, N'Cyperaceae', 'plant', 1, NULL, NULL),
+  (5, N'Orchidaceae', 'plant', 1, NULL, N'Withheld: Orchidee'), (6, N'Ranunculaceae', 'plant', 1, NULL, NULL),
+  (7, N'Ranunculaceae', 'plant', 0, NULL, NULL), (8, N'Cyperaceae', 'plant', 1, NULL, NULL),
+  (4, N'Cyperaceae', 'plant', 1, N'zweite Art am Fundort', NULL), (9, N'Orchidaceae', 'plant', 1, NULL, NULL),
+  (9, N'Cyperaceae', 'plant', 1, NULL, NULL), (9, N'Cyperaceae', 'plant', 1, NULL, NULL);
 INSERT INTO Identification (CollectionSpecimenID, IdentificationUnitID, IdentificationSequence, IdentificationDate, IdentificationDay, IdentificationMonth,
-  IdentificationYear, TaxonomicName, NameURI, IdentificationCategory, IdentificationQualifier, ResponsibleName) VALUES
-  (1, 1, 1, '2019-05-12', 12, 5, 2019, N'Pulsatilla vulgaris Mill.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/101', 'determination', NULL, N'Huber, Maria'),
-  (2, 2, 1, NULL, NULL, 4, 2020, N'Pulsatilla vulgaris Mill.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/101', 'determination', NULL, N'Huber, Maria'),
-  (2, 2, 2, '2021-01-15', 15, 1, 2021, N'Pulsatilla vulgaris subsp. grandis (Wender.) Zämelis', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/103', 'confirmation', NULL, N'Meier, Josef'),
-  (3, 3, 1, NULL, NULL, NULL, 2018, N'Anemone pulsatilla L.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/104', 'determination', 'cf.', N'Schmidt, Karl'),
-  (4, 4, 1, '2021-06-03', 3, 6, 2021, N'Carex viridula Michx.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/114', 'determination', NULL, N'Meier, Josef'),
-  (5, 5, 1, NULL, NULL, NULL, 2016, N'Orchis militaris L.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/120', 'determination', NULL, N'Huber, Maria'),
-  (6, 6, 1, '2022-05-01', 1, 5, 2022, N'Pulsatilla vulgaris Mill.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/101', 'determination', NULL, N'Meier, Josef'),
-  (7, 7, 1, NULL, NULL, NULL, 1901, N'Adonis vernalis L.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/130', 'determination', NULL, N'Vollmann, F.'),
-  (8, 8, 1, '2023-07-14', 14, 7, 2023, N'Carex oederi Retz.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/115', 'determination', NULL, N'Bauer, Anna'),
-  (4, 9, 1, '2021-06-03', 3, 6, 2021, N'Carex flava L.', 'http://tnt.diversityworkbench.de/TaxonNames_Plants/111', 'determination', NULL, N'Meier, Josef');
+  IdentificationYear, TaxonomicName, IdentificationCategory, IdentificationQualifier, ResponsibleName) VALUES
+  (1, 1, 1, '2019-05-12', 12, 5, 2019, N'Pulsatilla vulgaris Mill.', 'determination', NULL, N'Huber, Maria'),
+  (2, 2, 1, NULL, NULL, 4, 2020, N'Pulsatilla vulgaris Mill.', 'determination', NULL, N'Huber, Maria'),
+  (2, 2, 2, '2021-01-15', 15, 1, 2021, N'Pulsatilla vulgaris subsp. grandis (Wender.) Zämelis', 'confirmation', NULL, N'Meier, Josef'),
+  (3, 3, 1, NULL, NULL, NULL, 2018, N'Anemone pulsatilla L.', 'determination', 'cf.', N'Schmidt, Karl'),
+  (4, 4, 1, '2021-06-03', 3, 6, 2021, N'Carex viridula Michx.', 'determination', NULL, N'Meier, Josef'),
+  (5, 5, 1, NULL, NULL, NULL, 2016, N'Orchis militaris L.', 'determination', NULL, N'Huber, Maria'),
+  (6, 6, 1, '2022-05-01', 1, 5, 2022, N'Pulsatilla vulgaris Mill.', 'determination', NULL, N'Meier, Josef'),
+  (7, 7, 1, NULL, NULL, NULL, 1901, N'Adonis vernalis L.', 'determination', NULL, N'Vollmann, F.'),
+  (8, 8, 1, '2023-07-14', 14, 7, 2023, N'Carex oederi Retz.', 'determination', NULL, N'Bauer, Anna'),
+  (4, 9, 1, '2021-06-03', 3, 6, 2021, N'Carex flava L.', 'determination', NULL, N'Meier, Josef'),
+  (9, 10, 1, '2022-05-20', 20, 5, 2022, N'Orchis fusca Jacq.', 'determination', NULL, N'Zeller, Otto'),
+  (9, 10, 2, '2022-11-02', 2, 11, 2022, N'Orchis purpurea Huds.', 'revision', NULL, N'Bauer, Anna'),
+  (9, 11, 1, NULL, NULL, 5, 2022, N'Carex flava var. alpina Kneuck.', 'determination', NULL, N'Zeller, Otto'),
+  (9, 12, 1, NULL, NULL, 5, 2022, N'Carex lepidocarpa Tausch', 'determination', NULL, N'Zeller, Otto');
+/* NameURI from the name; LastIdentificationCache from the trigger. */
+UPDATE I SET NameURI = B.BaseURL + CAST(N.NameID AS varchar(10)) FROM Identification I, DiversityTaxonNames_Plants.dbo.TaxonName N,
+  DiversityTaxonNames_Plants.dbo.ViewBaseURL B WHERE N.TaxonNameCache = I.TaxonomicName;
 INSERT INTO IdentificationUnitAnalysis (CollectionSpecimenID, IdentificationUnitID, AnalysisID, AnalysisNumber, AnalysisResult, ResponsibleName, ResponsibleAgentURI, AnalysisDate, Notes) VALUES
   (1, 1, 2, '1', '3', N'Huber, Maria', 'http://bfl.diversityworkbench.de/Agents_IxreZa/1', '2019-06-01', NULL),
   (1, 1, 2, '2', '4', N'Expertenteam', 'http://bfl.diversityworkbench.de/Agents_IxreZa/7', '2020-02-01', N'Status bestätigt'),
