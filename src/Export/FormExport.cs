@@ -317,7 +317,20 @@ namespace IxreZa.Export
             return SippenJeQuadrant(dtFunde, dtTaxa, out NotAssigned);
         }
 
-        private void buttonStart_Click(object sender, EventArgs e)
+        /// <summary>
+        /// The window's table for the project, the start of its file name, and a note for the
+        /// result line ("" for none); the export for publication has its own.
+        /// </summary>
+        protected virtual DataTable ExportTable(int ProjectID, out string FileName, out string Note)
+        {
+            int notAssigned;
+            DataTable dt = this.Export(ProjectID, out notAssigned);
+            FileName = "Sippen_je_Quadrant_";
+            Note = notAssigned > 0 ? "\r\n" + notAssigned.ToString() + " Funde ohne Sippe (z.B. nur Gattung) nicht gezählt" : "";
+            return dt;
+        }
+
+        protected void buttonStart_Click(object sender, EventArgs e)
         {
             DataRowView project = this.comboBoxProject.SelectedItem as DataRowView;
             if (project == null)
@@ -328,13 +341,13 @@ namespace IxreZa.Export
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                int notAssigned;
-                DataTable dt = this.Export(int.Parse(project["ProjectID"].ToString()), out notAssigned);
+                string fileName;
+                string note;
+                DataTable dt = this.ExportTable(int.Parse(project["ProjectID"].ToString()), out fileName, out note);
                 this.dataGridViewResult.DataSource = dt;
                 this.dataGridViewResult.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
-                string path = SaveInResults(dt, "Sippen_je_Quadrant_" + project["Project"].ToString());
-                this.labelResult.Text = dt.Rows.Count.ToString() + " Zeilen gespeichert in " + path +
-                    (notAssigned > 0 ? "\r\n" + notAssigned.ToString() + " Funde ohne Sippe (z.B. nur Gattung) nicht gezählt" : "");
+                string path = SaveInResults(dt, fileName + project["Project"].ToString());
+                this.labelResult.Text = dt.Rows.Count.ToString() + " Zeilen gespeichert in " + path + note;
             }
             catch (Exception ex)
             {

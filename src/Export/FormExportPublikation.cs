@@ -11,24 +11,15 @@ namespace IxreZa.Export
     /// <summary>
     /// "Export für Publikation": for a chosen project one row per taxon (last identification)
     /// and TK25 quadrant with its newest status and the first and last year of its finds, shown
-    /// and saved as a tab-separated file in the workbench's results folder.
+    /// and saved as a tab-separated file in the workbench's results folder, in the window of the
+    /// Sippen export.
     /// </summary>
-    public class FormExportPublikation : Form
+    public class FormExportPublikation : FormExport
     {
-        private ComboBox comboBoxProject;
-        private Button buttonStart;
-        private DataGridView dataGridViewResult;
-        private Label labelResult;
-
         public FormExportPublikation()
         {
-            this.InitializeComponent();
-        }
-
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-            FormExport.FillProjects(this.comboBoxProject);
+            this.Name = "FormExportPublikation";
+            this.Text = "Export für Publikation";
         }
 
         #region Rules
@@ -38,7 +29,7 @@ namespace IxreZa.Export
         /// identification, sheet, quadrant (first character of Location2), years of the event,
         /// the newest status (AnalysisID 2, highest AnalysisNumber) with its date, and the unit.
         /// </summary>
-        public static string SqlFunde(int ProjectID)
+        public static new string SqlFunde(int ProjectID)
         {
             return "SELECT E1_IL.TaxonomicName AS Taxon, A2_EL.Location1 AS TK25, SUBSTRING(A2_EL.Location2, 1, 1) AS Quadrant, " +
                 "A1_E.CollectionYear AS Jahr, A1_E.CollectionEndYear AS Jahr_bis, E2_UA.AnalysisResult AS Status, E2_UA.AnalysisDate AS StatusDatum, E0_U.IdentificationUnitID " +
@@ -180,66 +171,11 @@ namespace IxreZa.Export
             return PublikationTable(dtFunde);
         }
 
-        private void buttonStart_Click(object sender, EventArgs e)
+        protected override DataTable ExportTable(int ProjectID, out string FileName, out string Note)
         {
-            DataRowView project = this.comboBoxProject.SelectedItem as DataRowView;
-            if (project == null)
-            {
-                MessageBox.Show("Bitte ein Projekt wählen");
-                return;
-            }
-            this.Cursor = Cursors.WaitCursor;
-            try
-            {
-                DataTable dt = this.Export(int.Parse(project["ProjectID"].ToString()));
-                this.dataGridViewResult.DataSource = dt;
-                this.dataGridViewResult.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
-                string path = FormExport.SaveInResults(dt, "Publikation_" + project["Project"].ToString());
-                this.labelResult.Text = dt.Rows.Count.ToString() + " Zeilen gespeichert in " + path;
-            }
-            catch (Exception ex)
-            {
-                DiversityWorkbench.ExceptionHandling.WriteToErrorLogFile(ex);
-                this.labelResult.Text = "Export fehlgeschlagen: " + ex.Message;
-            }
-            this.Cursor = Cursors.Default;
-        }
-
-        private void InitializeComponent()
-        {
-            this.comboBoxProject = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Fill, Name = "comboBoxProject" };
-            this.buttonStart = new Button { Text = "Export starten", AutoSize = true, Name = "buttonStart" };
-            this.buttonStart.Click += new EventHandler(this.buttonStart_Click);
-            this.dataGridViewResult = new DataGridView
-            {
-                Dock = DockStyle.Fill,
-                ReadOnly = true,
-                AllowUserToAddRows = false,
-                AllowUserToDeleteRows = false,
-                RowHeadersVisible = false,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells,
-                Name = "dataGridViewResult"
-            };
-            this.labelResult = new Label { AutoSize = true, Name = "labelResult" };
-            TableLayoutPanel panel = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3, RowCount = 3, Padding = new Padding(6) };
-            panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-            panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            panel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            panel.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
-            panel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            panel.Controls.Add(new Label { Text = "Projekt:", AutoSize = true, Anchor = AnchorStyles.Left }, 0, 0);
-            panel.Controls.Add(this.comboBoxProject, 1, 0);
-            panel.Controls.Add(this.buttonStart, 2, 0);
-            panel.Controls.Add(this.dataGridViewResult, 0, 1);
-            panel.SetColumnSpan(this.dataGridViewResult, 3);
-            panel.Controls.Add(this.labelResult, 0, 2);
-            panel.SetColumnSpan(this.labelResult, 3);
-            this.ClientSize = new Size(640, 450);
-            this.Controls.Add(panel);
-            this.Name = "FormExportPublikation";
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Export für Publikation";
+            FileName = "Publikation_";
+            Note = "";
+            return this.Export(ProjectID);
         }
     }
 }
