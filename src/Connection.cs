@@ -248,7 +248,8 @@ namespace IxreZa
         #region Project
 
         /// <summary>
-        /// The projects the user may work in, columns ProjectID and Project.
+        /// The projects the user may work in, columns ProjectID and Project; a copy for each
+        /// caller, so that lists bound to it select on their own.
         /// </summary>
         public static DataTable dtProjectList()
         {
@@ -261,7 +262,7 @@ namespace IxreZa
                         "WHERE U.LoginName = USER_NAME() ORDER BY P.Project", _DtProjectList, false);
                 }
             }
-            return _DtProjectList;
+            return _DtProjectList.Copy();
         }
 
         /// <summary>

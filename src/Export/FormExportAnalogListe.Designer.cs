@@ -52,6 +52,7 @@ namespace IxreZa.Export
             this.radioButtonNamen = new System.Windows.Forms.RadioButton();
             this.radioButtonID = new System.Windows.Forms.RadioButton();
             this.buttonReset = new System.Windows.Forms.Button();
+            this.buttonConnectToDTN = new System.Windows.Forms.Button();
             this.tabPageHierarchy = new System.Windows.Forms.TabPage();
             this.tableLayoutPanelHierarchy = new System.Windows.Forms.TableLayoutPanel();
             this.buttonGetHierarchy = new System.Windows.Forms.Button();
@@ -125,6 +126,7 @@ namespace IxreZa.Export
             this.tableLayoutPanelQuelle.Controls.Add(this.radioButtonNamen, 1, 0);
             this.tableLayoutPanelQuelle.Controls.Add(this.radioButtonID, 2, 0);
             this.tableLayoutPanelQuelle.Controls.Add(this.buttonReset, 3, 0);
+            this.tableLayoutPanelQuelle.Controls.Add(this.buttonConnectToDTN, 3, 2);
             this.tableLayoutPanelQuelle.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanelQuelle.Location = new System.Drawing.Point(3, 3);
             this.tableLayoutPanelQuelle.Name = "tableLayoutPanelQuelle";
@@ -307,6 +309,14 @@ namespace IxreZa.Export
             this.buttonReset.Text = "zurücksetzen";
             this.buttonReset.UseVisualStyleBackColor = true;
             this.buttonReset.Click += new System.EventHandler(this.buttonReset_Click);
+            // 
+            // buttonConnectToDTN
+            // 
+            this.buttonConnectToDTN.Name = "buttonConnectToDTN";
+            this.buttonConnectToDTN.Size = new System.Drawing.Size(80, 23);
+            this.buttonConnectToDTN.Text = "Verbindung";
+            this.buttonConnectToDTN.UseVisualStyleBackColor = true;
+            this.buttonConnectToDTN.Click += new System.EventHandler(this.buttonConnectToDTN_Click);
             // 
             // tabPageHierarchy
             // 
@@ -551,5 +561,6 @@ namespace IxreZa.Export
         private System.Windows.Forms.RadioButton radioButtonNamen;
         private System.Windows.Forms.RadioButton radioButtonID;
         private System.Windows.Forms.Button buttonReset;
+        private System.Windows.Forms.Button buttonConnectToDTN;
     }
 }
