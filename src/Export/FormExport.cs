@@ -46,20 +46,27 @@ namespace IxreZa.Export
         #region Rules
 
         /// <summary>
+        /// The finds on TK25 (localisation system 3) with project (C1_P), unit (E0_U) and last
+        /// identification (E1_IL), for both exports.
+        /// </summary>
+        protected const string SqlFundeFrom =
+            "FROM [CollectionEvent] AS A1_E " +
+            "INNER JOIN [CollectionEventLocalisation] AS A2_EL ON A2_EL.CollectionEventID = A1_E.CollectionEventID AND A2_EL.LocalisationSystemID = '3' " +
+            "INNER JOIN [CollectionSpecimen] AS C0_S ON C0_S.CollectionEventID = A1_E.CollectionEventID " +
+            "INNER JOIN [CollectionProject] AS C1_P ON C1_P.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
+            "INNER JOIN [IdentificationUnit] AS E0_U ON E0_U.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
+            "INNER JOIN [Identification] AS E1_IL ON E1_IL.CollectionSpecimenID = E0_U.CollectionSpecimenID AND E1_IL.IdentificationUnitID = E0_U.IdentificationUnitID " +
+            "AND exists (select * from [dbo].[Identification] L where E1_IL.CollectionSpecimenID = L.CollectionSpecimenID and E1_IL.IdentificationUnitID = L.IdentificationUnitID " +
+            "group by L.CollectionSpecimenID, L.IdentificationUnitID having E1_IL.IdentificationSequence = max(L.IdentificationSequence)) ";
+
+        /// <summary>
         /// The finds of the project on TK25 (localisation system 3) with the quadrant (first
         /// character of Location2) and the name of the last identification.
         /// </summary>
         public static string SqlFunde(int ProjectID)
         {
             return "SELECT A2_EL.Location1 AS TK25, SUBSTRING(A2_EL.Location2, 1, 1) AS Quadrant, E0_U.IdentificationUnitID, E1_IL.TaxonomicName, E1_IL.NameURI " +
-                "FROM [CollectionEvent] AS A1_E " +
-                "INNER JOIN [CollectionEventLocalisation] AS A2_EL ON A2_EL.CollectionEventID = A1_E.CollectionEventID AND A2_EL.LocalisationSystemID = '3' " +
-                "INNER JOIN [CollectionSpecimen] AS C0_S ON C0_S.CollectionEventID = A1_E.CollectionEventID " +
-                "INNER JOIN [CollectionProject] AS C1_P ON C1_P.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
-                "INNER JOIN [IdentificationUnit] AS E0_U ON E0_U.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
-                "INNER JOIN [Identification] AS E1_IL ON E1_IL.CollectionSpecimenID = E0_U.CollectionSpecimenID AND E1_IL.IdentificationUnitID = E0_U.IdentificationUnitID " +
-                "AND exists (select * from [dbo].[Identification] L where E1_IL.CollectionSpecimenID = L.CollectionSpecimenID and E1_IL.IdentificationUnitID = L.IdentificationUnitID " +
-                "group by L.CollectionSpecimenID, L.IdentificationUnitID having E1_IL.IdentificationSequence = max(L.IdentificationSequence)) " +
+                SqlFundeFrom +
                 "WHERE C1_P.ProjectID = " + ProjectID.ToString() + " " +
                 "ORDER BY E0_U.IdentificationUnitID";
         }

@@ -33,14 +33,7 @@ namespace IxreZa.Export
         {
             return "SELECT E1_IL.TaxonomicName AS Taxon, A2_EL.Location1 AS TK25, SUBSTRING(A2_EL.Location2, 1, 1) AS Quadrant, " +
                 "A1_E.CollectionYear AS Jahr, A1_E.CollectionEndYear AS Jahr_bis, E2_UA.AnalysisResult AS Status, E2_UA.AnalysisDate AS StatusDatum, E0_U.IdentificationUnitID " +
-                "FROM [CollectionEvent] AS A1_E " +
-                "INNER JOIN [CollectionEventLocalisation] AS A2_EL ON A2_EL.CollectionEventID = A1_E.CollectionEventID AND A2_EL.LocalisationSystemID = '3' " +
-                "INNER JOIN [CollectionSpecimen] AS C0_S ON C0_S.CollectionEventID = A1_E.CollectionEventID " +
-                "INNER JOIN [CollectionProject] AS C1_P ON C1_P.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
-                "INNER JOIN [IdentificationUnit] AS E0_U ON E0_U.CollectionSpecimenID = C0_S.CollectionSpecimenID " +
-                "INNER JOIN [Identification] AS E1_IL ON E1_IL.CollectionSpecimenID = E0_U.CollectionSpecimenID AND E1_IL.IdentificationUnitID = E0_U.IdentificationUnitID " +
-                "AND exists (select * from [dbo].[Identification] L where E1_IL.CollectionSpecimenID = L.CollectionSpecimenID and E1_IL.IdentificationUnitID = L.IdentificationUnitID " +
-                "group by L.CollectionSpecimenID, L.IdentificationUnitID having E1_IL.IdentificationSequence = max(L.IdentificationSequence)) " +
+                SqlFundeFrom +
                 "LEFT OUTER JOIN [IdentificationUnitAnalysis] AS E2_UA ON E2_UA.CollectionSpecimenID = E0_U.CollectionSpecimenID AND E2_UA.IdentificationUnitID = E0_U.IdentificationUnitID " +
                 "AND exists (select * from [dbo].[IdentificationUnitAnalysis] L where E2_UA.CollectionSpecimenID = L.CollectionSpecimenID and E2_UA.IdentificationUnitID = L.IdentificationUnitID and E2_UA.AnalysisID = L.AnalysisID " +
                 "group by L.CollectionSpecimenID, L.IdentificationUnitID, L.AnalysisID having E2_UA.AnalysisNumber = max(L.AnalysisNumber)) AND E2_UA.AnalysisID = '2' " +
