@@ -46,6 +46,8 @@ namespace IxreZa.Tests
             Assert.Equal("4", first["Aktueller Status"]);
             // Up to three collectors, in their sequence.
             Assert.Equal(new object[] { "Bauer, Anna", "Schmidt, Karl", "Vollmann, F." }, new[] { shown.Rows[2]["Finder1"], shown.Rows[2]["Finder2"], shown.Rows[2]["Finder3"] });
+            // The category of the last identification (the first one of find 2 is a determination).
+            Assert.Equal("confirmation", shown.Rows[1]["Bestimmungskategorie"]);
             string[] lines = File.ReadAllLines(file);
             Assert.Equal(5, lines.Length);
             Assert.StartsWith("Fundortnummer\tFundort\t", lines[0]);
