@@ -291,12 +291,12 @@ namespace IxreZa
                 }
             }
 
-            // @Nr is the first character of the highest existing number; NULL or blank becomes
-            // '1'. Then '9' jumps to 'A' and anything else moves up one ASCII code. With no status
-            // yet, the result is '2'. After '4' comes '5', after '9' comes 'A', and after 'A'
+            // @Nr is the first character of the highest existing number; NULL becomes '0' and
+            // blank '1'. Then '9' jumps to 'A' and anything else moves up one ASCII code. With no
+            // status yet, the result is '1'. After '4' comes '5', after '9' comes 'A', and after 'A'
             // comes 'B'. Jumping from '9' to a letter keeps the newest entry at the top of the
             // text-ordered "desc" queries, because digits sort before letters.
-            Connection.ExecuteSQL("DECLARE @UnitID int; set @UnitID = " + UnitID + "; DECLARE @ID int; set @ID = (select TOP 1 CollectionSpecimenID from IdentificationUnit U where IdentificationUnitID = @UnitID); DECLARE @Nr varchar(10); set @Nr = (select TOP 1 SUBSTRING(AnalysisNumber, 1, 1) from IdentificationUnitAnalysis where IdentificationUnitID = @UnitID and AnalysisID = 2 order by AnalysisNumber desc);  if (@Nr is null) begin set @Nr = '1'; end;  if (ltrim(rtrim(@Nr)) = '') begin set @Nr = '1'; end; if (@Nr = '9') begin set @Nr = 'A'; end else begin set @Nr = char(ascii(@Nr) + 1); end ; INSERT INTO IdentificationUnitAnalysis (CollectionSpecimenID, IdentificationUnitID, AnalysisID, AnalysisNumber, AnalysisResult, ResponsibleName, ResponsibleAgentURI, AnalysisDate, Notes) VALUES(@ID, @UnitID, 2, @Nr, N'" + Status + "', '" + BestimmerIn + "', '" + BestimmerInLink + "', convert(nvarchar(10), GETDATE(), 23), N'" + Notes.Replace("'", "''") + "') ");
+            Connection.ExecuteSQL("DECLARE @UnitID int; set @UnitID = " + UnitID + "; DECLARE @ID int; set @ID = (select TOP 1 CollectionSpecimenID from IdentificationUnit U where IdentificationUnitID = @UnitID); DECLARE @Nr varchar(10); set @Nr = (select TOP 1 SUBSTRING(AnalysisNumber, 1, 1) from IdentificationUnitAnalysis where IdentificationUnitID = @UnitID and AnalysisID = 2 order by AnalysisNumber desc);  if (@Nr is null) begin set @Nr = '0'; end;  if (ltrim(rtrim(@Nr)) = '') begin set @Nr = '1'; end; if (@Nr = '9') begin set @Nr = 'A'; end else begin set @Nr = char(ascii(@Nr) + 1); end ; INSERT INTO IdentificationUnitAnalysis (CollectionSpecimenID, IdentificationUnitID, AnalysisID, AnalysisNumber, AnalysisResult, ResponsibleName, ResponsibleAgentURI, AnalysisDate, Notes) VALUES(@ID, @UnitID, 2, @Nr, N'" + Status + "', '" + BestimmerIn + "', '" + BestimmerInLink + "', convert(nvarchar(10), GETDATE(), 23), N'" + Notes.Replace("'", "''") + "') ");
 
         }
 

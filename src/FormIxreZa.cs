@@ -354,7 +354,10 @@ namespace IxreZa
                 this.Cursor = Cursors.Default;
                 if (URI.Length > 0)
                 {
-                    (new DiversityWorkbench.FormRemoteQuery(URI, R)).ShowDialog();
+                    using (DiversityWorkbench.FormRemoteQuery f = new DiversityWorkbench.FormRemoteQuery(URI, R))
+                    {
+                        f.ShowDialog();
+                    }
                 }
             }
         }

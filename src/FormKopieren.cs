@@ -22,13 +22,17 @@ namespace IxreZa
         private readonly string StatusNotes = "Status bearbeitet durch Expertenteam der Kartierungsgruppe zur Vorbereitung der gedruckten Version der Ixreza, 2020";
 
         /// <summary>
-        /// Shows an already filled data set without copying anything; the id fields stay 0, so
-        /// actions that use _IdentificationUnitID or _CollectionEventID target id 0.
+        /// Shows an already filled data set without copying anything; the unit and event ids are
+        /// taken from its identification and event rows, so the actions work on the shown find.
         /// </summary>
         public FormKopieren(DataSetFund DsFund)
         {
             InitializeComponent();
             dataSetFund = DsFund;
+            if (dataSetFund.CollectionEvent.Rows.Count > 0)
+                Int32.TryParse(dataSetFund.CollectionEvent.Rows[0]["CollectionEventID"].ToString(), out _CollectionEventID);
+            if (dataSetFund.Identification.Rows.Count > 0)
+                Int32.TryParse(dataSetFund.Identification.Rows[0]["IdentificationUnitID"].ToString(), out _IdentificationUnitID);
             initForm();
         }
 
@@ -153,10 +157,10 @@ namespace IxreZa
                 + " AND IdentificationUnitID = " + _OriIdentificationUnitID.ToString()
                 + "; SELECT SCOPE_IDENTITY() AS [SCOPE_IDENTITY];"), out _IdentificationUnitID);
 
-            // The pre-insert MAX is the fallback when SCOPE_IDENTITY yields an id below it; then
+            // The pre-insert MAX is the fallback when the insert gave an identity below it; then
             // the current MAX is taken as the new unit id, which assumes no other insert happened
-            // in between.
-            if (_IdentificationUnitID < LastIdentity)
+            // in between. Without an identity nothing was inserted and the copy stops.
+            if (OK && _IdentificationUnitID < LastIdentity)
             {
                 OK = Int32.TryParse(Connection.ExecuteScalar("SELECT MAX(IdentificationUnitID) FROM IdentificationUnit"), out _IdentificationUnitID);
             }
@@ -477,7 +481,8 @@ namespace IxreZa
         }
 
         /// <summary>
-        /// Adds an identification with today's date and sequence one above the current maximum.
+        /// Adds an identification with today's date and sequence one above the current maximum,
+        /// or 1 for the unit's first identification.
         /// Because the new identification is not written to LastIdentificationCache,
         /// FillIdentification will not show it as the last one unless the cache is updated
         /// elsewhere.
@@ -496,6 +501,7 @@ namespace IxreZa
             + UnitID
             + "; DECLARE @ID int; set @ID = (select TOP 1 CollectionSpecimenID from IdentificationUnit U where IdentificationUnitID = @UnitID); "
             + "DECLARE @Sequence smallint; set @Sequence = (select TOP 1 IdentificationSequence + 1 from Identification U where IdentificationUnitID = @UnitID order by IdentificationSequence desc); "
+            + "if (@Sequence is null) begin set @Sequence = 1; end; "
             + "INSERT INTO Identification (CollectionSpecimenID, IdentificationUnitID, IdentificationSequence, IdentificationDate, IdentificationDay, IdentificationMonth, IdentificationYear, TaxonomicName, NameURI, IdentificationCategory, Notes, ResponsibleName) VALUES(@ID, @UnitID, @Sequence, GETDATE(), DAY(GETDATE()), MONTH(GETDATE()), YEAR(GETDATE()), '"
             + TaxonName + "', '" + TaxonNameURI + "', 'expert assignment', '" + Notes + "', '" + Identifier.Replace("'", "''") + "') ");
         }
@@ -520,7 +526,7 @@ namespace IxreZa
                 + "DECLARE @ID int; set @ID = (select TOP 1 CollectionSpecimenID from IdentificationUnit U where IdentificationUnitID = @UnitID); "
                 + "DECLARE @Nr varchar(10); "
                 + "set @Nr = (select TOP 1 SUBSTRING(AnalysisNumber, 1, 1) from IdentificationUnitAnalysis where IdentificationUnitID = @UnitID and AnalysisID = 2 order by AnalysisNumber desc); "
-                + " if (@Nr is null) begin set @Nr = '1'; end;"
+                + " if (@Nr is null) begin set @Nr = '0'; end;"
                 + " if (@Nr = '9') begin set @Nr = 'A'; end else begin set @Nr = char(ascii(@Nr) + 1); end ; "
                 + "INSERT INTO IdentificationUnitAnalysis (CollectionSpecimenID, IdentificationUnitID, AnalysisID, AnalysisNumber, AnalysisResult, ResponsibleName, AnalysisDate, Notes) VALUES(@ID, @UnitID, 2, @Nr, N'" 
                 + comboBoxStatusNeu.Text.Replace("'", "''") + "', '"

@@ -91,6 +91,7 @@ namespace IxreZa
                     if (ID.Length > 0) ID += ", ";
                     ID += R[0].ToString();
                 }
+                if (ID.Length == 0) return;
                 // Every name row is joined with every ViewBaseURL row, so one name gives one URL
                 // per base URL.
                 ID = "SELECT U.BaseURL + cast(T.NameID as varchar) AS URL, T.TaxonNameCache AS Taxon" +
@@ -125,6 +126,7 @@ namespace IxreZa
                     if (ID.Length > 0) ID += ", ";
                     ID += R[0].ToString();
                 }
+                if (ID.Length == 0) return;
                 // NOT IN skips IDs already collected, so each level adds only new names and the
                 // recursion stops when a level finds none.
                 SqlDataAdapter dataAdapter = new SqlDataAdapter("SELECT H.NameID FROM [TNT.DIVERSITYWORKBENCH.DE,5432].DiversityTaxonNames_Plants.dbo.TaxonHierarchy H,"
@@ -166,6 +168,7 @@ namespace IxreZa
                     if (ID.Length > 0) ID += ", ";
                     ID += R[0].ToString();
                 }
+                if (ID.Length == 0) return;
                 SqlDataAdapter dataAdapter = new SqlDataAdapter("SELECT S.NameID FROM [TNT.DIVERSITYWORKBENCH.DE,5432].DiversityTaxonNames_Plants.dbo.TaxonSynonymy S,"
                     + " [TNT.DIVERSITYWORKBENCH.DE,5432].DiversityTaxonNames_Plants.dbo.TaxonName N"
                     + " WHERE S.NameID = N.NameID "
@@ -243,9 +246,10 @@ namespace IxreZa
                     if (ID.Length > 0) ID += ", ";
                     ID += R[0].ToString();
                 }
+                if (ID.Length == 0) return AcceptedName;
                 DataTable DTResult = new DataTable();
                 string SQL = "SELECT DISTINCT A.ProjectID FROM [TNT.DIVERSITYWORKBENCH.DE,5432].DiversityTaxonNames_Plants.dbo.TaxonAcceptedName A," +
-                    " [TNT.DIVERSITYWORKBENCH.DE, 5432].DiversityTaxonNames_Plants.dbo.TaxonName N " +
+                    " [TNT.DIVERSITYWORKBENCH.DE,5432].DiversityTaxonNames_Plants.dbo.TaxonName N " +
                     " WHERE A.NameID = N.NameID " +
                     " AND A.IgnoreButKeepForReference = 0 AND (N.IgnoreButKeepForReference = 0 OR N.IgnoreButKeepForReference IS NULL) " +
                     " AND A.NameID IN (" + ID + ")";

@@ -223,13 +223,14 @@ namespace IxreZa.Tests
             {
                 Ui.Answer<DiversityWorkbench.Forms.FormConnectToDatabase>(c =>
                 {
-                    shown = new[] { "textBoxServer", "textBoxDatabase", "textBoxLogin" }.Select(n => Ui.Find<TextBox>(c, n).Text)
+                    shown = new[] { "textBoxServer", "textBoxDatabase", "textBoxLogin", "textBoxPassword" }.Select(n => Ui.Find<TextBox>(c, n).Text)
                         .Concat(new[] { Ui.Find<NumericUpDown>(c, "numericUpDownPort").Value.ToString(), Ui.Find<TextBox>(c, "textBoxServer").ReadOnly.ToString() }).ToArray();
                     Ui.Find<TextBox>(c, "textBoxServer").Text = "127.0.0.1";
                 });
                 Ui.Find<Button>(f, "buttonConnectToDTN").PerformClick();
             });
-            Assert.Equal(new[] { "taxa.example", "DiversityTaxonNames_Plants", "taxauser", "5432", "False" }, shown);
+            // Login and password are the user's to enter.
+            Assert.Equal(new[] { "taxa.example", "DiversityTaxonNames_Plants", "", "", "5432", "False" }, shown);
         }
     }
 }

@@ -154,6 +154,16 @@ namespace IxreZa.Tests
             DataTable copy = MainWindow.Search(form, "Orchis purpurea");
             MainWindow.Show(form, (int)copy.Rows.Cast<DataRow>().Single()["IdentificationUnitID"]);
             Assert.Equal("Zweitfund; Kopie von Datensatz 5 (Unit ID)", MainWindow.Text(form, "textBoxNotes"));
+            // Opened with the main window's data set, the window works on the shown find.
+            Ui.Answer<FormKopieren>(k =>
+            {
+                Ui.Call(k, "comboBoxStatusNeu_DropDown", null, null);
+                Ui.Field<ComboBox>(k, "comboBoxStatusNeu").SelectedValue = "D";
+                Ui.Call(k, "buttonStatusNeu_Click", null, null);
+            });
+            Ui.Run(() => new FormKopieren(Ui.Field<DataSetFund>(form, "dataSetFund")).ShowDialog());
+            Ui.AssertAnswered();
+            Assert.StartsWith("7036/2 | D  |", MainWindow.Search(form, "Orchis purpurea").Rows.Cast<DataRow>().Single()["DisplayText"].ToString());
             Assert.Equal("7037/1 | 2  | Orchis militaris L.", MainWindow.Search(form, "Orchis militaris").Rows.Cast<DataRow>().Single()["DisplayText"]);
             MainWindow.Close(form);
         }

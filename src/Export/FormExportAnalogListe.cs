@@ -95,7 +95,7 @@ namespace IxreZa.Export
             try
             {
                 System.IO.FileInfo fiSource = new System.IO.FileInfo(this.textBoxSourceFile.Text);
-                System.IO.StreamReader SourceReader = this.StreamReader(fiSource.FullName, this.Encoding);
+                System.IO.StreamReader SourceReader;
                 SourceReader = this.StreamReader(fiSource.FullName, this.Encoding);
 
                 using (SourceReader)
@@ -231,7 +231,7 @@ namespace IxreZa.Export
                             // buttonNamenAbgleichen. Dictionary.Add throws on a second source line
                             // with the same text, and the empty catch below then leaves that row
                             // uncounted and uncoloured.
-                            this._Names.Add(r.Cells[0].Value.ToString(), dtTaxa);
+                            this._Names[r.Cells[0].Value.ToString()] = dtTaxa;
                             r.DefaultCellStyle.BackColor = Color.LightSkyBlue;
                             gefundenFehler++;
                         }
@@ -247,7 +247,7 @@ namespace IxreZa.Export
                             }
                             else if (dtTaxa.Rows.Count > 1)
                             {
-                                this._Names.Add(r.Cells[0].Value.ToString(), dtTaxa);
+                                this._Names[r.Cells[0].Value.ToString()] = dtTaxa;
                                 r.DefaultCellStyle.BackColor = Color.LightSkyBlue;
                                 gefundenFehler++;
                             }
@@ -273,7 +273,7 @@ namespace IxreZa.Export
                         }
                         else if (dtTaxa.Rows.Count > 1)
                         {
-                            this._Names.Add(r.Cells[0].Value.ToString(), dtTaxa);
+                            this._Names[r.Cells[0].Value.ToString()] = dtTaxa;
                             r.DefaultCellStyle.BackColor = Color.LightSkyBlue;
                             gefundenFehler++;
                         }
@@ -289,7 +289,7 @@ namespace IxreZa.Export
                             }
                             else if (dtTaxa.Rows.Count > 1)
                             {
-                                this._Names.Add(r.Cells[0].Value.ToString(), dtTaxa);
+                                this._Names[r.Cells[0].Value.ToString()] = dtTaxa;
                                 r.DefaultCellStyle.BackColor = Color.LightSkyBlue;
                                 gefundenFehler++;
                             }
@@ -332,7 +332,7 @@ namespace IxreZa.Export
                                 // A match found only after dropping words is still stored under
                                 // the full original text, because that is the key
                                 // buttonNamenAbgleichen looks up.
-                                this._Names.Add(r.Cells[0].Value.ToString(), dtTaxa);
+                                this._Names[r.Cells[0].Value.ToString()] = dtTaxa;
                                 gefundenFehler++;
                                 r.DefaultCellStyle.BackColor = Color.LightSkyBlue;
                                 isParent = true;
@@ -425,7 +425,7 @@ namespace IxreZa.Export
             // Synonym rows get three leading spaces on TaxonName so they stand out in a pick list,
             // while accepted names, where NameID equals AcceptedNameID, get none. setRowValues
             // trims the prefix off again before writing it to the grid.
-            string sql = "SELECT CASE WHEN NameID = AcceptedNameID THEN '' ELSE '   ' END + TaxonName, NameID, AcceptedName, AcceptedNameID FROM TaxonSynonymy AS T WHERE " + WhereClause;
+            string sql = "SELECT CASE WHEN NameID = AcceptedNameID THEN '' ELSE '   ' END + TaxonName AS TaxonName, NameID, AcceptedName, AcceptedNameID FROM TaxonSynonymy AS T WHERE " + WhereClause;
             DataTable dt = new DataTable();
             Connection.FillTable(sql, dt, true);
             return dt;
@@ -469,7 +469,7 @@ namespace IxreZa.Export
                 {
                     if (this._Names.ContainsKey(sTaxon))
                     {
-                        DiversityWorkbench.FormGetStringFromList formE = new DiversityWorkbench.FormGetStringFromList(this._Names[sTaxon], "TaxonName", "ID", "Please select a taxon from the list", "Taxa", "", false, true, false, null);
+                        DiversityWorkbench.FormGetStringFromList formE = new DiversityWorkbench.FormGetStringFromList(this._Names[sTaxon], "TaxonName", "NameID", "Please select a taxon from the list", "Taxa", "", false, true, false, null);
                         formE.ShowDialog();
                         if (formE.DialogResult == System.Windows.Forms.DialogResult.OK)
                         {
@@ -503,7 +503,7 @@ namespace IxreZa.Export
                                 // first result table.
                                 if (!this._Names.ContainsKey(frm.String))
                                     this._Names.Add(frm.String, dtSel);
-                                DiversityWorkbench.FormGetStringFromList formE = new DiversityWorkbench.FormGetStringFromList(this._Names[frm.String], "TaxonName", "ID", "Please select a taxon from the list", "Taxa", "", false, true, false, null);
+                                DiversityWorkbench.FormGetStringFromList formE = new DiversityWorkbench.FormGetStringFromList(this._Names[frm.String], "TaxonName", "NameID", "Please select a taxon from the list", "Taxa", "", false, true, false, null);
                                 formE.ShowDialog();
                                 if (formE.DialogResult == System.Windows.Forms.DialogResult.OK)
                                 {
@@ -722,8 +722,8 @@ namespace IxreZa.Export
         /// <param name="e"></param>
         private void buttonConnectToDTN_Click(object sender, EventArgs e)
         {
-            // DiversityTaxonNames_Plants connection DWBTestServer
-            DiversityWorkbench.ServerConnection serverConnection = new DiversityWorkbench.ServerConnection("Data Source=taxa.example,5432;Initial Catalog=DiversityTaxonNames_Plants;User ID=taxauser;Password=<password>;Encrypt=true;TrustServerCertificate=false;Connection Timeout = 5;");
+            // DiversityTaxonNames_Plants connection DWBTestServer; login and password are entered in the dialog
+            DiversityWorkbench.ServerConnection serverConnection = new DiversityWorkbench.ServerConnection("Data Source=taxa.example,5432;Initial Catalog=DiversityTaxonNames_Plants;Encrypt=true;TrustServerCertificate=false;Connection Timeout = 5;");
             DiversityWorkbench.TaxonName tn = new DiversityWorkbench.TaxonName(serverConnection);
             DiversityWorkbench.Forms.FormConnectToDatabase frmConnection = new DiversityWorkbench.Forms.FormConnectToDatabase(serverConnection);
             frmConnection.ShowDialog();

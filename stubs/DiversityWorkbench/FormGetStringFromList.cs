@@ -24,8 +24,7 @@ namespace DiversityWorkbench
 
         /// <summary>
         /// Lists the rows of table, showing displayColumn and returning valueColumn. A column
-        /// name is matched case-insensitively; if there is no such column, the first column whose
-        /// name ends with it is used (e.g. "ID" finds "NameID"), and else the first column.
+        /// name is matched case-insensitively; if the table has no such column, the list is empty.
         /// initialValue selects the row with that value (or text). allowEmpty adds an empty entry
         /// on top, sorted sorts the list by its text (leading blanks ignored), showFilter adds a
         /// box whose text narrows the list.
@@ -36,7 +35,7 @@ namespace DiversityWorkbench
             table = table ?? new DataTable();
             int display = ColumnIndex(table, displayColumn);
             int value = ColumnIndex(table, valueColumn);
-            if (display >= 0)
+            if (display >= 0 && value >= 0)
                 foreach (DataRow row in table.Rows)
                     _items.Add(new Item { Display = row[display].ToString(), Value = row[value].ToString() });
             if (sorted)
@@ -76,11 +75,7 @@ namespace DiversityWorkbench
 
         private static int ColumnIndex(DataTable table, string name)
         {
-            if (table.Columns.Count == 0)
-                return -1;
-            DataColumn column = table.Columns.Cast<DataColumn>().FirstOrDefault(c => string.Equals(c.ColumnName, name, StringComparison.OrdinalIgnoreCase))
-                ?? table.Columns.Cast<DataColumn>().FirstOrDefault(c => !string.IsNullOrEmpty(name) && c.ColumnName.EndsWith(name, StringComparison.OrdinalIgnoreCase));
-            return column == null ? 0 : column.Ordinal;
+            return table.Columns.IndexOf(name);
         }
     }
 }
