@@ -265,9 +265,7 @@ namespace IxreZa
                 if (Properties.Settings.Default.FontSize != 8)
                 {
                     this.initFontSize(null);
-                    NumericUpDown numericUpDown = this.numericUpDownFontSize;
-                    decimal decimal2 = (decimal)Properties.Settings.Default.FontSize;
-                    numericUpDown.Value = decimal2;
+                    this.numericUpDownFontSize.Value = Properties.Settings.Default.FontSize;
                 }
                 this.textBoxNewIdentifier.Text = Connection.UserName();
             }
@@ -336,9 +334,7 @@ namespace IxreZa
 
         private void setTitle()
         {
-            base.Text = string.Concat(new string[] { 
-                "IxreZa-Editor   DB: ", Connection.Database(), "   Benutzer: ", Connection.UserName(), "   Projekt: ", Connection.Project(), "   Version: ", Application.ProductVersion
-             });
+            this.Text = "IxreZa-Editor   DB: " + Connection.Database() + "   Benutzer: " + Connection.UserName() + "   Projekt: " + Connection.Project() + "   Version: " + Application.ProductVersion;
         }
 
         private void buttonSpecimenReference_Click(object sender, EventArgs e)
@@ -648,8 +644,7 @@ namespace IxreZa
                     this.labelResult.Text = dtFunde.Rows.Count.ToString() + " Fund";
                     if (dtFunde.Rows.Count != 1)
                     {
-                        Label str = this.labelResult;
-                        str.Text = str.Text + "e";
+                        this.labelResult.Text += "e";
                     }
                     this.buttonSpreadsheetMap.Enabled = true;
                 }
