@@ -189,10 +189,10 @@ namespace IxreZa
                 }
                 this.checkBoxSynonyms.Checked = Properties.Settings.Default.IncludeSynonyms;
                 this.checkBoxHierarchy.Checked = Properties.Settings.Default.IncludeHierarchy;
-                List<string> Emp = new List<string>();
+                List<string> Folders = new List<string>();
                 DiversityWorkbench.Settings.ModuleName = "IxreZa";
-                Emp.Add("Karten");
-                DiversityWorkbench.WorkbenchResources.WorkbenchDirectory.CopyWorkbenchDirectory(Emp);
+                Folders.Add("Karten");
+                DiversityWorkbench.WorkbenchResources.WorkbenchDirectory.CopyWorkbenchDirectory(Folders);
                 this.setTitle();
                 this.comboBoxProject.DataSource = Connection.dtProjectList();
                 this.comboBoxProject.DisplayMember = "Project";
@@ -588,9 +588,9 @@ namespace IxreZa
                 if (this.checkBoxHierarchy.Checked && this.checkBoxSynonyms.Checked)
                 {
                     List<string> SubTaxa2 = new List<string>();
-                    foreach (string Subsynonyms in this._TaxaURIs)
+                    foreach (string TaxonURI in this._TaxaURIs)
                     {
-                        foreach (KeyValuePair<string, string> item in Taxon.SubTaxa(Subsynonyms))
+                        foreach (KeyValuePair<string, string> item in Taxon.SubTaxa(TaxonURI))
                         {
                             if (!this._TaxaURIs.Contains(item.Key))
                             {

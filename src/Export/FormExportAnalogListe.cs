@@ -303,7 +303,7 @@ namespace IxreZa.Export
                     }
                     else if (namesParts.Length > 2)
                     {
-                        bool isParent = false;
+                        bool matched = false;
                         // With three or more words, every word becomes a prefix followed by "%".
                         // The pattern shrinks by dropping the last word until something matches or
                         // one word is left. For example, "Carex flava var. alpina" tries "Carex%
@@ -324,7 +324,7 @@ namespace IxreZa.Export
                             {
                                 this.setRowValues(r, dtTaxa.Rows[0]);
                                 gefunden++;
-                                isParent = true;
+                                matched = true;
                                 break;
                             }
                             else if (dtTaxa.Rows.Count > 1)
@@ -335,7 +335,7 @@ namespace IxreZa.Export
                                 this._Names[r.Cells[0].Value.ToString()] = dtTaxa;
                                 gefundenFehler++;
                                 r.DefaultCellStyle.BackColor = Color.LightSkyBlue;
-                                isParent = true;
+                                matched = true;
                                 break;
                             }
                             else
@@ -351,10 +351,10 @@ namespace IxreZa.Export
                                 namesParts = newNamesParts;
                             }
                         }
-                        // isParent is true when any shortened pattern found at least one row,
+                        // matched is true when any shortened pattern found at least one row,
                         // whether unique or ambiguous. Only when every pattern down to two words
                         // gives nothing is the row counted as not found.
-                        if (!isParent)
+                        if (!matched)
                         {
                             r.DefaultCellStyle.BackColor = Color.Pink;
                             nichtGefunden++;
@@ -553,43 +553,43 @@ namespace IxreZa.Export
         /// <returns></returns>
         private SortedDictionary<int, string> getHierarchyAndSynonyms(int NameID)
         {
-            SortedDictionary<int, string> sdHierarhy = new SortedDictionary<int, string>();
+            SortedDictionary<int, string> sdHierarchy = new SortedDictionary<int, string>();
             string IDs = NameID.ToString();
             string ExcludeIDs = "";
 
             // The first call has no exclusions and collects the direct children of NameID through
             // NameParentID. Despite the method summary, this walks down to subordinate names, not
             // up to parents.
-            DataTable dtParents = this.DtHierarchy(IDs, ExcludeIDs);
+            DataTable dtChildren = this.DtHierarchy(IDs, ExcludeIDs);
             // erstellt die Übergeordneten Level
-            while (dtParents.Rows.Count > 0)
+            while (dtChildren.Rows.Count > 0)
             {
-                foreach (DataRow r in dtParents.Rows)
+                foreach (DataRow r in dtChildren.Rows)
                 {
                     int i;
                     // Rows with a non-numeric ID or an empty name are ignored, and an ID seen
                     // before is kept only once.
                     if (int.TryParse(r[0].ToString(), out i) && !r[1].Equals(System.DBNull.Value) && r[1].ToString().Length > 0
-                       && !sdHierarhy.ContainsKey(i))
-                        sdHierarhy.Add(i, r[1].ToString());
+                       && !sdHierarchy.ContainsKey(i))
+                        sdHierarchy.Add(i, r[1].ToString());
                 }
-                if (sdHierarhy.Count == 0)
+                if (sdHierarchy.Count == 0)
                     break;
                 // Each round queries children of everything collected so far while excluding all
                 // of it. The loop therefore stops once a level adds no new IDs and the query
                 // returns nothing. Each round re-queries all levels collected so far.
-                IDs = this.IDs(sdHierarhy);
+                IDs = this.IDs(sdHierarchy);
                 ExcludeIDs = IDs;
-                dtParents = this.DtHierarchy(IDs, ExcludeIDs);
+                dtChildren = this.DtHierarchy(IDs, ExcludeIDs);
             }
             // erzeugt die Synonyme
             SortedDictionary<int, string> sdSynonyms = new SortedDictionary<int, string>();
-            foreach (KeyValuePair<int, string> kv in sdHierarhy)
+            foreach (KeyValuePair<int, string> kv in sdHierarchy)
             {
-                // The exclusion list is recomputed on each pass even though sdHierarhy does not
+                // The exclusion list is recomputed on each pass even though sdHierarchy does not
                 // change inside this loop. It keeps names already in the hierarchy out of the
                 // synonym list.
-                ExcludeIDs = this.IDs(sdHierarhy);
+                ExcludeIDs = this.IDs(sdHierarchy);
                 foreach (DataRow r in this.DtSynonyms(kv.Key, ExcludeIDs).Rows)
                 {
                     // int.Parse throws on a non-numeric NameID. Unlike the parent loop, there is
@@ -601,8 +601,8 @@ namespace IxreZa.Export
             }
             foreach (KeyValuePair<int, string> kv in sdSynonyms)
             {
-                if (!sdHierarhy.ContainsKey(kv.Key))
-                    sdHierarhy.Add(kv.Key, kv.Value);
+                if (!sdHierarchy.ContainsKey(kv.Key))
+                    sdHierarchy.Add(kv.Key, kv.Value);
             }
 
             // erstellt Synonyme für den akzeptierten Namen
@@ -618,13 +618,13 @@ namespace IxreZa.Export
             }
             foreach (KeyValuePair<int, string> kv in sdSynonyms)
             {
-                if (!sdHierarhy.ContainsKey(kv.Key))
-                    sdHierarhy.Add(kv.Key, kv.Value);
+                if (!sdHierarchy.ContainsKey(kv.Key))
+                    sdHierarchy.Add(kv.Key, kv.Value);
             }
 
             // The result holds subordinate names, their synonyms and the accepted name's synonyms
             // in one dictionary keyed by NameID. Their kind is not recorded.
-            return sdHierarhy;
+            return sdHierarchy;
         }
 
         /// <summary>
@@ -742,15 +742,15 @@ namespace IxreZa.Export
                     // export table.
                     if(r.Cells[4].Value != null)
                     {
-                        string Der = "";
+                        string Source = "";
                         // In ID mode column 0 stays empty, so the matched taxon name is used as
                         // the source text instead.
                         if (r.Cells[0].Value != null)
-                            Der = r.Cells[0].Value.ToString();
+                            Source = r.Cells[0].Value.ToString();
                         else
-                            Der = r.Cells[1].Value.ToString();
+                            Source = r.Cells[1].Value.ToString();
                         string Name = r.Cells[1].Value.ToString();
-                        string Source = r.Cells[2].Value.ToString();
+                        string NameID = r.Cells[2].Value.ToString();
                         // AcceptedIDs() rebuilds the dictionary for every row. If a row was
                         // matched after the hierarchy step, its ID is missing from _Taxa, and the
                         // KeyNotFoundException aborts the whole export with the message below.
@@ -760,19 +760,19 @@ namespace IxreZa.Export
 
                         //insert first A row
                         this.dataGridViewExport.Rows.Add(1);
-                        this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[0].Value = Der;
+                        this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[0].Value = Source;
                         this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[1].Value = Name;
-                        this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[2].Value = Source;
+                        this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[2].Value = NameID;
                         this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[3].Value = Acc;
                         this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[4].Value = AccId.ToString();
-                        this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[5].Value = Der;
+                        this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[5].Value = Source;
                         this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[6].Value = AccId.ToString();
                         foreach (KeyValuePair<int, string> kv in Taxa)
                         {
                             this.dataGridViewExport.Rows.Add(1);
-                            this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[0].Value = Der;
+                            this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[0].Value = Source;
                             this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[1].Value = Name;
-                            this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[2].Value = Source;
+                            this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[2].Value = NameID;
                             this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[3].Value = Acc;
                             this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[4].Value = AccId.ToString();
                             this.dataGridViewExport.Rows[this.dataGridViewExport.Rows.Count - 1].Cells[5].Value = kv.Value.ToString();

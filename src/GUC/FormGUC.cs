@@ -72,7 +72,7 @@ namespace IxreZa.GUC
             this.ShowDetails(Table, (int)this.numericUpDownGucArtcode.Value);
         }
 
-        private void ShowDetails(string Table, int i)
+        private void ShowDetails(string Table, int Top)
         {
             // Text is empty when nothing was picked or typed in the combo box. Returning here
             // avoids querying a table with an empty name.
@@ -84,9 +84,9 @@ namespace IxreZa.GUC
             this.Cursor = Cursors.WaitCursor;
             // The row limit comes from the selected NumericUpDown. The Artcode spinner keeps its
             // default maximum of 100, while the taxon spinner allows up to 20000.
-            DataTable dt = IxreZa.GUC.Arten.DTN.TableContent(Table, i);
+            DataTable dt = IxreZa.GUC.Arten.DTN.TableContent(Table, Top);
             DiversityWorkbench.Forms.FormTableContent f = new DiversityWorkbench.Forms.FormTableContent(Table, 
-                "First " + i.ToString() + " datasets of " + IxreZa.GUC.Arten.DTN.TableCount(Table).ToString() + " in " + Table, dt, false);
+                "First " + Top.ToString() + " datasets of " + IxreZa.GUC.Arten.DTN.TableCount(Table).ToString() + " in " + Table, dt, false);
             f.Width = this.Width - 10;
             f.Height = this.Height - 10;
             f.StartPosition = FormStartPosition.CenterParent;
