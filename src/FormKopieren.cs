@@ -427,8 +427,7 @@ namespace IxreZa
         /// <summary>
         /// Title is "TK/Quadrant | status | taxon" with "|" shown as two spaces. A one-character
         /// status is padded with a space and a missing status becomes two spaces so the taxon
-        /// column lines up. If no row matches, ExecuteScalar's result may be null and the Replace
-        /// call throws.
+        /// column lines up. If no row matches, ExecuteScalar gives "" and the title is empty.
         /// </summary>
         private void SetTitle()
         {

@@ -228,9 +228,8 @@ namespace IxreZa.Export
                         else if (dtTaxa.Rows.Count > 1)
                         {
                             // Rows with several candidates are stored under the raw cell text for
-                            // buttonNamenAbgleichen. Dictionary.Add throws on a second source line
-                            // with the same text, and the empty catch below then leaves that row
-                            // uncounted and uncoloured.
+                            // buttonNamenAbgleichen; a second source line with the same text
+                            // stores the same candidates again and is counted as well.
                             this._Names[r.Cells[0].Value.ToString()] = dtTaxa;
                             r.DefaultCellStyle.BackColor = Color.LightSkyBlue;
                             gefundenFehler++;
